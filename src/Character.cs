@@ -1,0 +1,9 @@
+/*
+ * Empty class with no data and a do-nothing constructor.
+ */
+using VallaDor;
+
+public class Character
+{
+    public Character() { }
+}

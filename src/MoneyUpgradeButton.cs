@@ -1,0 +1,70 @@
+/*
+ * Upgrade button that on Start hides its Background child, fills its Foreground sprite and calls
+ * Refresh. Each frame it compares the time since an assigned time with a cooldown, showing partial
+ * fill while cooling and full fill otherwise.
+ */
+using UnityEngine;
+
+public class MoneyUpgradeButton : MonoBehaviour
+{
+	public GameObject m_levelLabel;
+	public GameObject m_priceLabel;
+	private UISprite m_foregroundSprite;
+	private GameObject m_background;
+
+	void Start()
+	{
+		Transform trans = this.gameObject.transform.FindChild("Background");
+		if (trans != null)
+		{
+			m_background = trans.gameObject;
+			m_background.SetActive(false);
+		}
+
+		trans = this.gameObject.transform.FindChild("Foreground");
+		if (trans != null)
+		{
+			m_foregroundSprite = trans.gameObject.GetComponent<UISprite>();
+			m_foregroundSprite.fillAmount = 1f;
+		}
+
+		Refresh();
+	}
+
+	void Update()
+	{
+		float assignedTime = 0f;
+
+		float gap = Time.time - assignedTime;
+
+		float coolTime = 0f;
+
+		if (gap < coolTime)
+		{
+			if (m_foregroundSprite != null)
+			{
+				// The fill is the fraction of the cooldown elapsed, for example 1.5 s into 3 s
+				// gives 0.5.
+				m_foregroundSprite.fillAmount = gap / coolTime;
+			}
+		}
+		else
+		{
+			m_foregroundSprite.fillAmount = 1f;
+			if (m_background.activeInHierarchy)
+			{
+				m_background.SetActive(false);
+			}
+		}
+	}
+
+	public void Refresh()
+	{
+		UILabel level = m_levelLabel.GetComponent<UILabel>();
+		UILabel price = m_priceLabel.GetComponent<UILabel>();
+	}
+
+	void OnClick()
+	{
+	}
+}

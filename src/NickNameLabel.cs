@@ -1,0 +1,20 @@
+/*
+ * Holds the room slot number for a nickname label.
+ */
+using UnityEngine;
+
+public class NickNameLabel : MonoBehaviour
+{
+	public byte m_roomSlot = 0;
+
+	// Use this for initialization
+	void Start()
+	{
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+
+	}
+}

@@ -1,0 +1,62 @@
+/*
+ * Hero list panel. Clicking an icon that holds hero info opens that hero's detail, and disabling
+ * destroys every icon in the grid. Refresh redraws each icon from its own stored data.
+ */
+using UnityEngine;
+
+public class UILobbyHero : MonoBehaviour
+{
+    public UIGrid m_heroGrid;
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    void OnEnable()
+    {
+    }
+
+    void OnDisable()
+    {
+        // Deferred destruction keeps childCount fixed during the loop.
+        for (int i = 0; i < m_heroGrid.transform.childCount; ++i)
+        {
+            GameObject.DestroyObject(m_heroGrid.transform.GetChild(i).gameObject);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    void Refresh()
+    {
+        for (int i = 0; i < m_heroGrid.transform.childCount; ++i)
+        {
+            UIHeroIconBig heroIconBig = m_heroGrid.GetChild(i).GetComponent<UIHeroIconBig>();
+            if (heroIconBig == null)
+            {
+                continue;
+            }
+            // Passing an icon its own data back redraws it without any new input.
+            heroIconBig.SetInfo(heroIconBig.m_heroData, heroIconBig.m_heroInfo);
+        }
+    }
+
+    public void OnClickBackButton()
+    {
+        LobbyMain.Instance.PopPanelState();
+    }
+
+    public void OnClickHeroIcon(UIHeroIconBig heroIcon)
+    {
+        if (heroIcon.m_heroInfo == null)
+        {
+            return;
+        }
+
+        LobbyMain.Instance.ShowHeroDetail(heroIcon.m_heroInfo);
+    }
+}
