@@ -90,6 +90,28 @@ namespace GameServer
 
 		}
 
+		/// <summary>
+		/// Sets everything but the drop slots and stage names, which stay reachable through their
+		/// lists, and gives each stage an empty monster list.
+		/// </summary>
+		public void SetInfo(Type type, uint reqFood, uint exp, uint heroExp, uint coin, byte stageCount, string name, string description)
+		{
+			m_type					= type;
+			m_req_food				= reqFood;
+			m_exp					= exp;
+			m_hero_exp				= heroExp;
+			m_coin					= coin;
+			m_stage_count			= stageCount;
+			m_name					= name;
+			m_description			= description;
+
+			this.m_monsterList.Clear();
+			for (int i = 0; i < stageCount; ++i)
+			{
+				this.m_monsterList.Add(new List<MonsterInfo>());
+			}
+		}
+
 		public ushort					m_id					{ get; protected set; }
 		public Type						m_type					{ get; protected set; }
 		public uint						m_req_food				{ get; protected set; }
@@ -226,6 +248,37 @@ namespace GameServer
         {
 			m_dungeonDataList		= new Dictionary<ushort, DungeonData>();
         }
+
+		#region 데이터 생성
+		public void Create()
+		{
+			string[] names = { "최후의 결전", "시련의 평원", "고블린 언덕", "잊혀진 광산", "정령의 숲", "불타는 마을", "폐허의 길", "마계의 문", "문지기의 성", "마계 입구", "전투의 흔적", "생존자의 야영지", "트롤 숲", "트롤 마을 어귀", "트롤 마을" };
+			for (ushort i = 0; i < names.Length; ++i)
+			{
+				DungeonData data = new DungeonData((ushort)(1000 + i));
+				// 1000 은 프롤로그라서 한 번만 들어갈 수 있다.
+				data.SetInfo(i == 0 ? DungeonData.Type.Once : DungeonData.Type.Normal, 5, 10u + 5u * i, 20u + 10u * i, 100u + 50u * i, 3, names[i], string.Format("{0} 지역의 몬스터를 물리치세요.", names[i]));
+
+				// 장비 5, 6 과 영웅 영혼석이 떨어진다. 장비 1~4 는 GenerateDropItem 이 따로 굴린다.
+				data.m_itemList[0].m_itemID = 5;
+				data.m_itemList[0].m_itemCount = 1;
+				data.m_itemList[0].m_itemPercent = 0.3f;
+				data.m_itemList[1].m_itemID = 6;
+				data.m_itemList[1].m_itemCount = 1;
+				data.m_itemList[1].m_itemPercent = 0.3f;
+				data.m_itemList[2].m_itemID = (ushort)(3001 + i % 6);
+				data.m_itemList[2].m_itemCount = 2;
+				data.m_itemList[2].m_itemPercent = 0.5f;
+
+				for (int stage = 0; stage < data.m_stage_name.Length; ++stage)
+				{
+					data.m_stage_name[stage] = string.Format("{0} {1}", names[i], stage + 1);
+				}
+
+				m_dungeonDataList.Add(data.m_id, data);
+			}
+		}
+		#endregion
 
 		public DungeonData GetData(ushort id)
 		{

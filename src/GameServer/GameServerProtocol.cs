@@ -1,7 +1,7 @@
 /*
- * Game server wire codes: protocol version 22 and ushort message identifiers from 0 to 47. They
- * cover login, heroes, items, dungeons, PvP, missions, rankings and notices, and then room and
- * battle messages.
+ * Game server wire codes: protocol version 22, byte error results with Unknown at 0xFF, and ushort
+ * message identifiers from 0 to 47. They cover login, heroes, items, dungeons, PvP, missions,
+ * rankings and notices, and then room and battle messages.
  */
 using System;
 
@@ -10,6 +10,23 @@ namespace GameServer
 	internal enum GameServerProtocolVersion
 	{
 		Version = 22,
+	}
+	
+	public enum NetErrorDefine : byte
+	{
+		Success,
+		InvalidProtocolVersion,
+		InvalidUserID,
+		AlreadyConnect,
+		BlockUser,
+		InvalidAdventure,
+		NotEnoughCoin,
+		NotEnoughFood,
+		NotEnoughHeart,
+		NotEnoughItem,
+		NotEnoughSkillPoint,
+		MaxLevel,
+		Unknown = 0xFF,
 	}
 	
 	public enum GameServerProtocol : ushort

@@ -144,6 +144,24 @@ namespace GameServer
 			m_description = string.Empty;
 		}
 
+		public void SetInfo(ushort itemID, Type type, byte grade, int phyAtt, int magAtt, int phyDef, int hp, int buyPrice, int sellPrice, string name, string description)
+		{
+			lock (m_asyncObject)
+			{
+				m_item_id = itemID;
+				m_type = type;
+				m_grade = grade;
+				m_phy_att = phyAtt;
+				m_mag_att = magAtt;
+				m_phy_def = phyDef;
+				m_hp = hp;
+				m_buy_price = buyPrice;
+				m_sell_price = sellPrice;
+				m_name = name;
+				m_description = description;
+			}
+		}
+
 		public ItemData(Type type, string name)
 		{
 			m_asyncObject = new object();

@@ -31,9 +31,11 @@ public class ServerData
 	{
 		m_charactersData = new CharactersData();
 		m_itemsData = new ItemsData();
+		m_itemsData.Create();
 		m_herosData = new HerosData();
 		m_herosData.Create();
 		m_dungeonsData = new DungeonsData();
+		m_dungeonsData.Create();
 		m_buffsData = new BuffsData();
 		m_missionsData = new MissionsData();
 		m_herosChat = new HerosChat();

@@ -35,7 +35,7 @@ namespace VallaDor
 
 		private object asyncObject = new object();
 		
-		public AttrDBTable(String name, String[] keys)
+		public AttrDBTable(String name, params String[] keys)
 		{
 			this.name = name;
 			this.keys = keys;

@@ -2,12 +2,6 @@ using System;
 
 namespace VallaDor
 {
-    public interface IPacketSerialize
-    {
-        void WriteToPacket(SendPacket packet);
-        void ReadFromPacket(ReceivePacket packet);
-    }
-
     class PacketMarshaling<Type, BaseType> : IPacketSerialize
     {
         public PacketMarshaling()
