@@ -1,0 +1,208 @@
+/*
+ * Stand-in for the rest of the engine that src/ calls: the simulated clock (Time), the console log
+ * (Debug), Application, Screen, Input (no keys), PlayerPrefs (in memory), Resources (blank placeholders named
+ * by their path), the attributes, and the components that have nothing to draw or play here
+ * (Camera, Renderer, Material, Animator, AudioSource, ...). NavMeshAgent plans the straight path to
+ * a destination; whoever moves the object walks it.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+
+        internal static void Advance(float step)
+        {
+            ++frameCount;
+            unscaledDeltaTime = step;
+            deltaTime = step * timeScale;
+            time += deltaTime;
+            realtimeSinceStartup += step;
+        }
+
+        internal static void Reset()
+        {
+            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+        }
+    }
+
+    public static class Debug
+    {
+        /// <summary>Where the log goes; the console unless a host points it elsewhere.</summary>
+        public static Action<string> Output = Console.WriteLine;
+
+        public static void Log(object message) { Output("[Log] " + message); }
+        public static void LogWarning(object message) { Output("[Warning] " + message); }
+        public static void LogError(object message) { Output("[Error] " + message); }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
+    }
+
+    public enum RuntimePlatform { WindowsEditor = 7, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isQuitting { get; private set; }
+        public static string lastOpenedURL { get; private set; }
+        public static string loadedLevelName { get { return PlayerLoop.LoadedScene; } }
+
+        public static void Quit()
+        {
+            isQuitting = true;
+            Debug.Log("Application.Quit");
+        }
+
+        public static void OpenURL(string url)
+        {
+            lastOpenedURL = url;
+            Debug.Log("Application.OpenURL " + url);
+        }
+
+        /// <summary>Loads the scene at the end of the frame, as the engine does.</summary>
+        public static void LoadLevel(string name) { PlayerLoop.LoadScene(name); }
+
+        internal static void Reset()
+        {
+            isQuitting = false;
+            lastOpenedURL = null;
+        }
+    }
+
+    public struct Resolution
+    {
+        public int width;
+        public int height;
+    }
+
+    public static class Screen
+    {
+        public static int sleepTimeout { get; set; }
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
+        public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
+    }
+
+    public enum KeyCode { None = 0, Escape = 27 }
+
+    /// <summary>No touch screen or keys here: no key is ever released.</summary>
+    public static class Input
+    {
+        public static bool GetKeyUp(KeyCode key) { return false; }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> s_values = new Dictionary<string, object>();
+
+        public static bool HasKey(string key) { return s_values.ContainsKey(key); }
+        public static void DeleteAll() { s_values.Clear(); }
+        public static void Save() { }
+        public static int GetInt(string key, int defaultValue = 0) { object v; return s_values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
+        public static void SetInt(string key, int value) { s_values[key] = value; }
+        public static string GetString(string key, string defaultValue = "") { object v; return s_values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
+        public static void SetString(string key, string value) { s_values[key] = value; }
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path) { return PlayerLoop.Load(path); }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public RequireComponent(Type type) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    public class Shader : Object
+    {
+    }
+
+    public class Material : Object
+    {
+        public Material(Shader shader) { this.shader = shader; }
+        public Shader shader { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class Texture : Object
+    {
+    }
+
+    public class RenderTexture : Texture
+    {
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+        public Material material { get; set; } = new Material(null);
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+    }
+
+    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
+
+    public class Camera : Behaviour
+    {
+        public DepthTextureMode depthTextureMode { get; set; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class Animator : Behaviour
+    {
+        public string currentState { get; private set; }
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { currentState = stateName; }
+    }
+
+    public sealed class NavMeshPath
+    {
+        public Vector3[] corners { get; internal set; } = new Vector3[0];
+    }
+
+    public class NavMeshAgent : Behaviour
+    {
+        public float speed { get; set; } = 3.5f;
+
+        /// <summary>The straight line from where the agent stands to the target.</summary>
+        public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
+        {
+            path.corners = new[] { transform.position, targetPosition };
+            return true;
+        }
+    }
+}
