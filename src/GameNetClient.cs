@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Net;
-using BattleServer;
 using VallaDor;
 using GameServer;
 using UnityEngine;
@@ -37,7 +36,7 @@ public class GameNetClient : NetClient
     public State m_state { get; protected set; }
 
     public PlayerInfo m_playerInfo { get; protected set; }
-    public Room m_room { get; protected set; }
+    public BattleServer.Room m_room { get; protected set; }
     public Friends m_friends { get; protected set; }
     public Characters m_characters { get; protected set; }
     public Heros m_heros { get; protected set; }
@@ -66,7 +65,7 @@ public class GameNetClient : NetClient
         m_state = State.WAIT;
         m_coroutines = new Coroutines();
         m_playerInfo = new PlayerInfo();
-        m_room = new Room();
+        m_room = new BattleServer.Room();
         m_friends = new Friends();
         m_characters = new Characters();
         m_heros = new Heros();

@@ -58,6 +58,11 @@ namespace VallaDor
 
         public bool m_isTryConnect { get; protected set; }
 
+        /// <summary>
+        /// When set, Connect goes to this address instead of the one it is given, on the same port.
+        /// </summary>
+        public static IPAddress m_connectAddress = null;
+
         public bool Connect(IPEndPoint ipEndPoint)
         {
             if (m_isTryConnect == true)
@@ -73,7 +78,7 @@ namespace VallaDor
             m_isTryConnect = true;
             m_auth = false;
 
-            m_serverIP = ipEndPoint;
+            m_serverIP = m_connectAddress != null ? new IPEndPoint(m_connectAddress, ipEndPoint.Port) : ipEndPoint;
 
             // create socket
             m_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);

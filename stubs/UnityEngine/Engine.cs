@@ -1,6 +1,6 @@
 /*
  * Stand-in for the rest of the engine that src/ calls: the simulated clock (Time), the console log
- * (Debug), Application, Screen, Input (no keys), PlayerPrefs (in memory), Resources (blank placeholders named
+ * (Debug), Application, Screen, SystemInfo, Input (no keys), PlayerPrefs (in memory), Resources (blank placeholders named
  * by their path), the attributes, and the components that have nothing to draw or play here
  * (Camera, Renderer, Material, Animator, AudioSource, ...). NavMeshAgent plans the straight path to
  * a destination; whoever moves the object walks it.
@@ -49,9 +49,13 @@ namespace UnityEngine
 
     public enum RuntimePlatform { WindowsEditor = 7, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
 
+    public enum SystemLanguage { English = 10, Korean = 23, Unknown = 42 }
+
     public static class Application
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        /// <summary>The device's language; whoever hosts the stand-in says which.</summary>
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Korean;
         public static bool isQuitting { get; private set; }
         public static string lastOpenedURL { get; private set; }
         public static string loadedLevelName { get { return PlayerLoop.LoadedScene; } }
@@ -90,6 +94,12 @@ namespace UnityEngine
         public static int width { get { return 1280; } }
         public static int height { get { return 720; } }
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>The device's id; whoever hosts the stand-in says which device it is.</summary>
+        public static string deviceUniqueIdentifier { get; set; } = string.Empty;
     }
 
     public enum KeyCode { None = 0, Escape = 27 }

@@ -48,6 +48,7 @@ namespace UnityEngine
         }
 
         public static void Destroy(Object obj) { PlayerLoop.Destroy(obj); }
+        public static void Destroy(Object obj, float t) { PlayerLoop.Destroy(obj, t); }
         public static void DestroyObject(Object obj) { PlayerLoop.Destroy(obj); }
         public static void DontDestroyOnLoad(Object obj) { PlayerLoop.DontDestroyOnLoad(obj); }
 

@@ -37,17 +37,24 @@ namespace UnityEngine
         static List<GameObject> s_objects = new List<GameObject>();
         static List<MonoBehaviour> s_pendingAwake;
         static List<Object> s_pendingDestroy = new List<Object>();
+        static List<KeyValuePair<Object, float>> s_delayedDestroy = new List<KeyValuePair<Object, float>>();
         static string s_pendingScene;
         static List<Coroutine> s_coroutines = new List<Coroutine>();
         static List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>> s_invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>>();
         static Dictionary<string, GameObject> s_resources = new Dictionary<string, GameObject>();
         static Dictionary<Tuple<Type, string, int>, MethodInfo> s_methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
 
-        /// <summary>Drops every object, coroutine and scene, and starts the clock again.</summary>
+        /// <summary>Drops every object (which then equals null), coroutine and scene, and starts the clock again.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in s_objects)
+            {
+                go.m_destroyed = true;
+                foreach (Component c in go.m_components) c.m_destroyed = true;
+            }
             s_objects.Clear();
             s_pendingDestroy.Clear();
+            s_delayedDestroy.Clear();
             s_coroutines.Clear();
             s_invokes.Clear();
             s_resources.Clear();
@@ -181,6 +188,11 @@ namespace UnityEngine
         internal static void Destroy(Object obj)
         {
             if (!ReferenceEquals(obj, null) && !s_pendingDestroy.Contains(obj)) s_pendingDestroy.Add(obj);
+        }
+
+        internal static void Destroy(Object obj, float delay)
+        {
+            s_delayedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
         }
 
         static void DestroyNow(Object obj)
@@ -499,6 +511,12 @@ namespace UnityEngine
             }
 
             foreach (MonoBehaviour m in Running()) if (m.m_started && Alive(m)) Call(m, "LateUpdate");
+
+            foreach (var delayed in s_delayedDestroy.Where(d => d.Value <= Time.time).ToList())
+            {
+                s_delayedDestroy.Remove(delayed);
+                Destroy(delayed.Key);
+            }
 
             while (s_pendingDestroy.Count > 0)
             {

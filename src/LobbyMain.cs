@@ -1,0 +1,136 @@
+/*
+ * The lobby's panels and the stack they are shown in. Each Show method hides the panel on top and
+ * shows the new one above it; PopPanelState, which the back buttons call, goes back to the one
+ * below, and from the main panel it asks whether to leave the game. The lobby opens on the panel
+ * SceneManager was asked for. The hero deck is filled with an icon per hero each time it is shown.
+ */
+using System.Collections.Generic;
+using GameServer;
+using UnityEngine;
+
+public class LobbyMain : MonoBehaviour
+{
+    static LobbyMain m_instance;
+    public static LobbyMain Instance
+    {
+        get
+        {
+            return m_instance;
+        }
+    }
+
+    public GameObject m_mainPanel;
+    public UILobbyDungeonNormal m_dungeonListPanel;
+    public UILobbuDungeonDetail m_dungeonDetailPanel;
+    public UILobbyHero m_heroDeckPanel;
+    public UILobbyHeroDetail m_heroDetailPanel;
+    public UILobbyInventory m_inventoryPanel;
+    public GameObject m_missionPanel;
+    public UILobbyPvPMain m_pvpPanel;
+    public UILobbySideBarPanel m_sideBarPanel;
+    public UILobbyExitMessageBox m_exitMessageBox;
+
+    Stack<GameObject> m_panelStack = new Stack<GameObject>();
+
+    void Awake()
+    {
+        m_instance = this;
+    }
+
+    void Start()
+    {
+        m_missionPanel.SetActive(false);
+        m_sideBarPanel.gameObject.SetActive(true);
+        m_panelStack.Push(m_mainPanel);
+
+        switch (SceneManager.Instance.m_lobbyType)
+        {
+            case SceneManager.LobbyType.DungeonList:
+                ShowDungeonList();
+                break;
+            case SceneManager.LobbyType.HeroDeck:
+                ShowDungeonList();
+                ShowHeroDeck();
+                break;
+            case SceneManager.LobbyType.PvP:
+                ShowPvP();
+                break;
+        }
+    }
+
+    void ShowPanel(GameObject panel)
+    {
+        m_panelStack.Peek().SetActive(false);
+        m_panelStack.Push(panel);
+        panel.SetActive(true);
+        OnShowPanel(panel);
+    }
+
+    void OnShowPanel(GameObject panel)
+    {
+        if (panel != m_heroDeckPanel.gameObject)
+            return;
+
+        foreach (HeroInfo heroInfo in NetworkManager.Instance.m_gameNetClient.m_heros.GetHeroList())
+        {
+            GameObject go = Object.Instantiate(Resources.Load("UI/Common/HeroIconBig")) as GameObject;
+            go.transform.parent = m_heroDeckPanel.m_heroGrid.transform;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localScale = Vector3.one;
+
+            UIHeroIconBig heroIcon = go.GetComponent<UIHeroIconBig>();
+            heroIcon.SetInfo(heroInfo.m_heroData, heroInfo);
+            go.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(() => m_heroDeckPanel.OnClickHeroIcon(heroIcon)));
+        }
+        m_heroDeckPanel.m_heroGrid.Reposition();
+    }
+
+    public void PopPanelState()
+    {
+        if (m_panelStack.Count <= 1)
+        {
+            m_exitMessageBox.gameObject.SetActive(true);
+            return;
+        }
+
+        m_panelStack.Pop().SetActive(false);
+        m_panelStack.Peek().SetActive(true);
+        OnShowPanel(m_panelStack.Peek());
+    }
+
+    public void ShowDungeonList()
+    {
+        ShowPanel(m_dungeonListPanel.gameObject);
+    }
+
+    public void ShowDungeonDetail()
+    {
+        ShowPanel(m_dungeonDetailPanel.gameObject);
+    }
+
+    public void ShowHeroDeck()
+    {
+        ShowPanel(m_heroDeckPanel.gameObject);
+    }
+
+    public void ShowHeroDetail(HeroInfo heroInfo)
+    {
+        m_heroDetailPanel.SetInfo(heroInfo);
+        ShowPanel(m_heroDetailPanel.gameObject);
+    }
+
+    public void ShowInventory()
+    {
+        ShowPanel(m_inventoryPanel.gameObject);
+    }
+
+    public void ShowMission()
+    {
+        ShowPanel(m_missionPanel);
+    }
+
+    public void ShowPvP()
+    {
+        ShowPanel(m_pvpPanel.gameObject);
+    }
+}

@@ -1,0 +1,65 @@
+/*
+ * Changes scenes and remembers, across them, which scene and which lobby panel were asked for, how
+ * many games have been played and the community cafe's address. It lives on its own object that
+ * survives scene loads and is created on first use.
+ */
+using UnityEngine;
+
+public class SceneManager : MonoBehaviour
+{
+    public enum SceneType
+    {
+        Game,
+        Lobby,
+        GameLoading,
+    }
+
+    public enum LobbyType
+    {
+        Main,
+        DungeonList,
+        HeroDeck,
+        PvP,
+    }
+
+    static SceneManager m_instance;
+    public static SceneManager Instance
+    {
+        get
+        {
+            if (m_instance == null)
+            {
+                m_instance = FindObjectOfType(typeof(SceneManager)) as SceneManager;
+                if (m_instance == null)
+                {
+                    GameObject go = new GameObject("SceneManager", typeof(SceneManager));
+                    m_instance = go.GetComponent<SceneManager>();
+                }
+            }
+
+            return m_instance;
+        }
+    }
+
+    public int m_gamePlayCount = 0;
+    public string m_cafeAddress = "http://cafe.example.com/";
+
+    public SceneType m_sceneType { get; protected set; }
+    public LobbyType m_lobbyType { get; protected set; }
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    /// <summary>
+    /// The scene loads at the end of the frame; the lobby opens on the panel of lobbyType.
+    /// </summary>
+    public void ChangeScene(SceneType sceneType, LobbyType lobbyType)
+    {
+        m_sceneType = sceneType;
+        m_lobbyType = lobbyType;
+
+        Application.LoadLevel(sceneType.ToString());
+    }
+}

@@ -1,0 +1,115 @@
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests : EngineTest
+{
+    static HeroInfo Hero(ushort id)
+    {
+        HeroInfo info = new HeroInfo();
+        info.SetInfo(id, 1, 0, 0, 1);
+        return info;
+    }
+
+    static Actor Spawn(int team, ushort heroID, Vector3 pos)
+    {
+        Actor actor = ActorManager.Instance.SpwanHero(pos, Hero(heroID), team);
+        return actor;
+    }
+
+    [Fact]
+    public void MinionKilledByTheHeroPaysMoneyPointsAndExperience()
+    {
+        Actor hero = Spawn(0, 2, Vector3.zero);
+        ActorManager.Instance.SetControlActor(hero);
+        ActorManager.Instance.SpwanMonster(1, 10010, new Vector3(1, 0, 0));
+        Actor minion = ActorManager.Instance.GetTeamActor(1, Actor.ActorType.Minion)[0];
+
+        minion.OnDamage(hero.gameObject, 100, 0, 0);
+        Assert.Equal(455f - 100f, minion.m_hp.value, 3);
+        Assert.True(minion.IsLive());
+
+        minion.OnDamage(hero.gameObject, 1000, 0, 0);
+        Assert.True(minion.IsDeath());
+        Assert.Equal(20, hero.m_money.value);
+        Assert.Equal(20u, hero.m_game_point.value);
+        Assert.Equal(1u, hero.m_minion_count.value);
+        Assert.Equal(30u, hero.m_experience.value);
+
+        // A dead actor takes no more damage and pays nothing twice.
+        minion.OnDamage(hero.gameObject, 1000, 0, 0);
+        Assert.Equal(20, hero.m_money.value);
+        NoErrors();
+    }
+
+    [Fact]
+    public void DefenceCutsDamageAndTrueDamageIsNotCut()
+    {
+        Actor turret = Spawn(1, 30000, Vector3.zero);
+        Actor hero = Spawn(0, 2, new Vector3(3, 0, 0));
+
+        turret.OnDamage(hero.gameObject, 160, 0, 0);
+        Assert.Equal(10000f - 100f, turret.m_hp.value, 2);
+        turret.OnDamage(hero.gameObject, 0, 0, 50);
+        Assert.Equal(10000f - 150f, turret.m_hp.value, 2);
+        Assert.Equal(150u, hero.m_total_attack_damage.value);
+    }
+
+    [Fact]
+    public void ExperienceRaisesTheLevelAndTheAbilities()
+    {
+        Actor hero = Spawn(0, 2, Vector3.zero);
+        int maxHp = hero.m_max_hp;
+
+        hero.IncreaseExp(Actor.GetExpFromLevel(3));
+        Assert.Equal(3, hero.m_level.value);
+        Assert.Equal(maxHp + 2 * 83, hero.m_max_hp);
+        Assert.Equal(1, hero.GetSkillLevel(0));
+
+        hero.IncreaseExp(Actor.GetExpFromLevel(Actor.m_maxLevel) * 2);
+        Assert.Equal(Actor.m_maxLevel, hero.m_level.value);
+        Assert.Equal(3, hero.GetSkillLevel(0));
+    }
+
+    [Fact]
+    public void RunningMovesAtTheActorsSpeedUntilTheStateChanges()
+    {
+        Actor hero = Spawn(0, 2, Vector3.zero);
+        HumanSM sm = hero.GetHumanSM();
+        sm.SetState(StateMachine.State.Run);
+        sm.SetMoveDirection(Vector3.right);
+
+        Frames(30);
+        Assert.Equal(StateMachine.State.Run, sm.m_state);
+        Assert.InRange(hero.GetPosition().x, 3.25f, 3.35f);
+
+        sm.SetState(StateMachine.State.Idle);
+        Frames(10);
+        Assert.InRange(hero.GetPosition().x, 3.25f, 3.35f);
+
+        // Stopped actors do not move.
+        sm.SetState(StateMachine.State.Run);
+        ActorManager.Instance.SetFrequency(0);
+        Frames(10);
+        Assert.InRange(hero.GetPosition().x, 3.25f, 3.35f);
+        NoErrors();
+    }
+
+    [Fact]
+    public void HeroSentToAttackRunsToItsTargetAndHitsIt()
+    {
+        Actor hero = Spawn(0, 2, Vector3.zero);
+        ActorManager.Instance.SpwanMonster(1, 10010, new Vector3(8, 0, 0));
+        Actor minion = ActorManager.Instance.GetTeamActor(1, Actor.ActorType.Minion)[0];
+
+        HumanSM sm = hero.GetHumanSM();
+        sm.SetTarget(minion);
+        sm.Attack(false);
+        Assert.Equal(StateMachine.State.Run, sm.m_state);
+
+        Seconds(3);
+        Assert.True(minion.m_hp.value < 455f);
+        Assert.True((minion.GetPosition() - hero.GetPosition()).magnitude < 6f);
+        NoErrors();
+    }
+}
