@@ -1,18 +1,17 @@
 /*
  * Runs coroutines for objects that are not MonoBehaviours, such as the network clients: Update
- * steps every routine whose wait is over. WaitForSeconds counts real time, not game time, since it
- * times network replies; anything else yielded waits for the next Update, and a routine that
- * yields another enumerator runs it to the end first.
+ * steps every routine whose wait is over. WaitForSeconds counts unscaled time, so that pausing the
+ * game does not hold up network timeouts; anything else yielded waits for the next Update, and a
+ * routine that yields another enumerator runs it to the end first.
  */
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 
 public class Coroutines
 {
     class Wait
     {
-        public double m_until;
+        public float m_until;
     }
 
     class Routine
@@ -21,7 +20,6 @@ public class Coroutines
         public object m_current;
     }
 
-    static readonly Stopwatch m_clock = Stopwatch.StartNew();
     List<Routine> m_routines = new List<Routine>();
 
     public void Start(IEnumerator routine)
@@ -34,7 +32,7 @@ public class Coroutines
 
     public object WaitForSeconds(float seconds)
     {
-        return new Wait { m_until = m_clock.Elapsed.TotalSeconds + seconds };
+        return new Wait { m_until = UnityEngine.Time.realtimeSinceStartup + seconds };
     }
 
     public void Update()
@@ -49,7 +47,7 @@ public class Coroutines
     bool IsWaiting(object current)
     {
         Wait wait = current as Wait;
-        return wait != null && m_clock.Elapsed.TotalSeconds < wait.m_until;
+        return wait != null && UnityEngine.Time.realtimeSinceStartup < wait.m_until;
     }
 
     void Step(Routine r)

@@ -2,7 +2,7 @@
  * The login server's client. Login connects; once the server accepts the connection, the client
  * sends the protocol version and the device's id, and the reply gives the user index and auth code
  * that the game server asks for, or the reason the login was refused, which is shown in a message
- * box. The connection is closed once the reply is in.
+ * box. The connection is closed in the update after the reply.
  */
 using System.Net;
 using LoginServer;
@@ -82,8 +82,6 @@ public class LoginNetClient : NetClient
         {
             m_state = State.ERROR;
         }
-
-        Disconnect();
     }
 
     public override void OnDeactivate()
@@ -96,5 +94,9 @@ public class LoginNetClient : NetClient
 
     public override void OnUpdate()
     {
+        if (m_state != State.CONNECTING && IsActive())
+        {
+            Disconnect();
+        }
     }
 }

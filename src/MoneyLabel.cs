@@ -1,6 +1,6 @@
 /*
- * Writes a point/max text ending in a dollar sign to the UILabel, only when it differs from the
- * last text written.
+ * Writes the player's coins as a point/max text ending in a dollar sign to the UILabel, only when
+ * it differs from the last text written.
  */
 using UnityEngine;
 
@@ -17,7 +17,7 @@ public class MoneyLabel : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		int point = 0;
+		int point = (int)NetworkManager.Instance.m_gameNetClient.m_playerInfo.m_coin;
 		int maxPoint = 0;
 
 		string text = point + "/" + maxPoint + "$";

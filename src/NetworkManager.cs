@@ -1,7 +1,9 @@
 /*
  * Keeps one login client and one game client alive across scene loads, advances both every frame,
- * and stores the user index and auth code recorded after login.
+ * and stores the user index and auth code recorded after login. Starting, it logs in and opens
+ * the lobby.
  */
+using System.Collections;
 using UnityEngine;
 
 public class NetworkManager : MonoBehaviour
@@ -48,6 +50,28 @@ public class NetworkManager : MonoBehaviour
 
 	void Start()
 	{
+		StartCoroutine(LoginRoutine());
+	}
+
+	/// <summary>
+	/// Logs in to the login server, records the user index and auth code, connects the game client
+	/// with them and, once it has the user's data, opens the lobby. A refused login stops here.
+	/// </summary>
+	IEnumerator LoginRoutine()
+	{
+		m_loginNetClient.Login();
+		while (m_loginNetClient.m_state == LoginNetClient.State.CONNECTING)
+			yield return null;
+
+		if (m_loginNetClient.m_state != LoginNetClient.State.COMPLETE)
+			yield break;
+
+		SetLoginInfo(m_loginNetClient.m_userIndex, m_loginNetClient.m_authCode);
+		m_gameNetClient.ConnectAll();
+		while (m_gameNetClient.IsLogin() == false)
+			yield return null;
+
+		SceneManager.Instance.ChangeScene(SceneManager.SceneType.Lobby, SceneManager.LobbyType.Main);
 	}
 
 	// Update is called once per frame

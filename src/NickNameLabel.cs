@@ -1,5 +1,5 @@
 /*
- * Holds the room slot number for a nickname label.
+ * Holds the room slot number for a nickname label, and shows the player's nickname.
  */
 using UnityEngine;
 
@@ -15,6 +15,6 @@ public class NickNameLabel : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-
+		GetComponent<UILabel>().text = NetworkManager.Instance.m_gameNetClient.m_playerInfo.m_nickname;
 	}
 }

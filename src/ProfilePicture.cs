@@ -19,6 +19,7 @@ public class ProfilePicture : MonoBehaviour
 	{
 		if (!m_downloading)
 		{
+			StartCoroutine(Init());
 		}
 	}
 

@@ -34,3 +34,41 @@ public abstract class EngineTest : IDisposable
         Assert.Equal(string.Empty, string.Join("\n", PlayerLoop.Errors));
     }
 }
+
+/// <summary>Runs the game as the host does, against the server stand-ins, as one device.</summary>
+public abstract class HostTest : IDisposable
+{
+    protected GameHost m_host;
+
+    protected GameNetClient Client { get { return NetworkManager.Instance.m_gameNetClient; } }
+
+    protected void Start(string deviceID = "player1")
+    {
+        m_host = new GameHost(deviceID);
+        UnityEngine.Random.InitState(1);
+    }
+
+    /// <summary>Starts the game and waits for the lobby.</summary>
+    protected void StartInLobby(string deviceID = "player1")
+    {
+        Start(deviceID);
+        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Lobby" && LobbyMain.Instance != null), "no lobby");
+        m_host.Wait(0.5f);
+    }
+
+    protected string Text(string objectName)
+    {
+        UILabel label = GameHost.FindActive(objectName).GetComponent<UILabel>();
+        return label.text;
+    }
+
+    protected static void NoErrors()
+    {
+        Assert.Equal(string.Empty, string.Join("\n", PlayerLoop.Errors));
+    }
+
+    public virtual void Dispose()
+    {
+        if (m_host != null) m_host.Dispose();
+    }
+}

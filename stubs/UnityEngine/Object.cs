@@ -15,7 +15,7 @@ namespace UnityEngine
     public class Object
     {
         string m_name = string.Empty;
-        public string name { get { return m_name; } set { m_name = value ?? string.Empty; } }
+        public virtual string name { get { return m_name; } set { m_name = value ?? string.Empty; } }
         internal bool m_destroyed;
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_destroyed; }
@@ -169,6 +169,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.transform; } }
+        public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }

@@ -8,8 +8,8 @@
  * Scenes are the table that the host fills (Scenes): loading one destroys every object not kept by
  * DontDestroyOnLoad and creates the scene's root objects. Serialized references that a scene object
  * or a placeholder leaves null are filled, once and without cycles, with blank placeholders of the
- * field's type named after the field. Placeholders of the project's own behaviours start inactive,
- * as panels shown on demand do; the rest start active.
+ * field's type named after the field. Placeholders of the project's own behaviours that a scene
+ * object refers to start inactive, as the panels it shows on demand do; the rest start active.
  */
 using System;
 using System.Collections;
@@ -330,7 +330,7 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(name, false);
             go.m_placeholder = true;
-            go.m_activeSelf = StartsActive(type);
+            go.m_activeSelf = StartsActive(type) || owner.gameObject.m_placeholder;
             go.transform.SetParent(owner.transform, false);
             if (type == typeof(GameObject)) return go;
             if (type == typeof(Transform)) return go.transform;
@@ -427,6 +427,7 @@ namespace UnityEngine
                 bool moved;
                 try { moved = top.MoveNext(); }
                 catch (Exception e) { LogException(e); coroutine.m_stack.Clear(); break; }
+                if (coroutine.m_done) return;
                 if (!moved) { coroutine.m_stack.Pop(); continue; }
                 object current = top.Current;
                 if (current is IEnumerator nested) { coroutine.m_stack.Push(nested); continue; }
