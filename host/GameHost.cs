@@ -60,7 +60,8 @@ public class GameHost : IDisposable
         m_gameServer.Poll();
 
         NetworkManager network = UnityEngine.Object.FindObjectOfType<NetworkManager>();
-        bool connecting = network != null && (network.m_loginNetClient.m_isTryConnect || network.m_gameNetClient.m_isTryConnect);
+        bool connecting = network != null && (network.m_loginNetClient.m_state == LoginNetClient.State.CONNECTING
+            || network.m_gameNetClient.m_state == GameNetClient.State.CONNECTING || network.m_gameNetClient.m_state == GameNetClient.State.GETINFO);
         Thread.Sleep(connecting || sent != m_loginServer.m_sentCount + m_gameServer.m_sentCount ? 5 : 1);
 
         PlayerLoop.Frame();

@@ -53,5 +53,21 @@ public static class GameScenes
         UILobbyHeroDetail heroDetail = Find<UILobbyHeroDetail>();
         heroDetail.m_itemPopup.gameObject.SetActive(false);
         heroDetail.m_heroStarUpgrade.gameObject.SetActive(false);
+
+        // The dungeon maps: three pages of six icons, named after their dungeon, with three stars.
+        UILobbyDungeonNormal dungeonList = Find<UILobbyDungeonNormal>();
+        for (int map = 3; map < dungeonList.m_mapList.Length; ++map)
+            dungeonList.m_mapList[map].SetActive(false);
+        Array.Resize(ref dungeonList.m_mapList, 3);
+
+        for (int id = 1000; id <= 1014; ++id)
+        {
+            GameObject icon = new GameObject("DungeonIcon" + id);
+            icon.transform.parent = dungeonList.m_mapList[(id - 1000) / 6].transform;
+            icon.AddComponent<UISprite>().spriteName = "stage_type" + (1 + id % 3);
+            UILobbyDungeonIcon dungeonIcon = icon.AddComponent<UILobbyDungeonIcon>();
+            for (int star = 0; star < 3; ++star)
+                new GameObject("Star" + star, typeof(UISprite)).transform.parent = dungeonIcon.m_starGrid.transform;
+        }
     }
 }

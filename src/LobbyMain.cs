@@ -3,6 +3,7 @@
  * shows the new one above it; PopPanelState, which the back buttons call, goes back to the one
  * below, and from the main panel it asks whether to leave the game. The lobby opens on the panel
  * SceneManager was asked for. The hero deck is filled with an icon per hero each time it is shown.
+ * A hero bought with coins is shown on the hero get panel.
  */
 using System.Collections.Generic;
 using GameServer;
@@ -29,19 +30,20 @@ public class LobbyMain : MonoBehaviour
     public UILobbyPvPMain m_pvpPanel;
     public UILobbySideBarPanel m_sideBarPanel;
     public UILobbyExitMessageBox m_exitMessageBox;
+    public UILobbyHeroGet m_heroGetPanel;
 
     Stack<GameObject> m_panelStack = new Stack<GameObject>();
 
     void Awake()
     {
         m_instance = this;
+        m_panelStack.Push(m_mainPanel);
     }
 
     void Start()
     {
         m_missionPanel.SetActive(false);
         m_sideBarPanel.gameObject.SetActive(true);
-        m_panelStack.Push(m_mainPanel);
 
         switch (SceneManager.Instance.m_lobbyType)
         {
@@ -132,5 +134,38 @@ public class LobbyMain : MonoBehaviour
     public void ShowPvP()
     {
         ShowPanel(m_pvpPanel.gameObject);
+    }
+
+    /// <summary>Buys the hero with coins; the new hero is shown on the hero get panel.</summary>
+    public void BuyHero(int heroID)
+    {
+        NetworkManager.Instance.m_gameNetClient.RequestHeroBuy(new GameNetClient.RequestInfo(OnHeroBuy), (ushort)heroID);
+    }
+
+    void OnHeroBuy(VallaDor.ReceivePacket receivePacket)
+    {
+        GameNetClient client = NetworkManager.Instance.m_gameNetClient;
+        NetErrorDefine result = (NetErrorDefine)receivePacket.ReadByte();
+        switch (result)
+        {
+            case NetErrorDefine.Success:
+                {
+                    bool inserted = false;
+                    HeroInfo heroInfo = client.m_heros.Insert(receivePacket.ReadUInt16(), ref inserted);
+                    client.m_playerInfo.SetCoin(receivePacket.ReadInt64());
+
+                    m_heroGetPanel.m_heroInfo = heroInfo;
+                    ShowPanel(m_heroGetPanel.gameObject);
+                }
+                break;
+
+            case NetErrorDefine.NotEnoughCoin:
+                MsgManager.Instance.ShowMessageBox("코인이 부족합니다.", false);
+                break;
+
+            default:
+                MsgManager.Instance.ShowMessageBox("구입할 수 없는 영웅입니다.", false);
+                break;
+        }
     }
 }

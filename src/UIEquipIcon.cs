@@ -41,7 +41,7 @@ public class UIEquipIcon : MonoBehaviour {
                 m_stars[i].gameObject.SetActive(false);
             }
 
-            ushort itemID = 0;
+            ushort itemID = (ushort)(m_equipSlot + 1);
             int count = NetworkManager.Instance.m_gameNetClient.m_items.IsExistItem(itemID, 1);
 
             if (count == 0) {

@@ -47,7 +47,7 @@ public class UIHeroIconBigEquip : MonoBehaviour
 		HeroInfo.Equip equip = info.m_equips[m_equipIndex];
 		if (equip.m_itemID == 0)
 		{
-			ushort equipType = 0;
+			ushort equipType = (ushort)(m_equipIndex + 1);
 			int type = NetworkManager.Instance.m_gameNetClient.m_items.IsExistItem(equipType, 1);
 			if (type == 0)
 			{

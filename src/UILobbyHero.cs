@@ -1,6 +1,6 @@
 /*
- * Hero list panel. Clicking an icon that holds hero info opens that hero's detail, and disabling
- * destroys every icon in the grid. Refresh redraws each icon from its own stored data.
+ * Hero list panel. Clicking an icon that holds hero info selects that hero and opens its detail,
+ * and disabling destroys every icon in the grid. Refresh redraws each icon from its own stored data.
  */
 using UnityEngine;
 
@@ -57,6 +57,7 @@ public class UILobbyHero : MonoBehaviour
             return;
         }
 
+        NetworkManager.Instance.m_gameNetClient.SetSelectHeroInfo(heroIcon.m_heroInfo);
         LobbyMain.Instance.ShowHeroDetail(heroIcon.m_heroInfo);
     }
 }

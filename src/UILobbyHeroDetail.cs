@@ -102,7 +102,7 @@ public class UILobbyHeroDetail : MonoBehaviour {
     }
 
     public void OnClickEquipIcon(UIEquipIcon equip) {
-        ushort itemID = 0;
+        ushort itemID = (ushort)(equip.m_equipSlot + 1);
 
         m_itemPopup.SetInfo(m_heroInfo, ServerData.Instance.m_itemsData.GetData(itemID), equip.m_equipSlot);
         m_itemPopup.gameObject.SetActive(true);
@@ -128,7 +128,6 @@ public class UILobbyHeroDetail : MonoBehaviour {
         else {
             m_heroDetailIllust.gameObject.SetActive(false);
         }
-        m_heroDetailIllust.gameObject.SetActive(false);        
     }
 
     public void OnChangeSkillButton(UIToggle button) {
@@ -154,9 +153,18 @@ public class UILobbyHeroDetail : MonoBehaviour {
     }
 
     public void OnClickLeftButton() {
+        ShowNeighbour(-1);
     }
 
     public void OnClickRightButton() {
+        ShowNeighbour(1);
+    }
+
+    // 보유 영웅 목록에서 앞뒤 영웅으로 넘긴다. 끝에서는 반대쪽 끝으로 돌아간다.
+    void ShowNeighbour(int step) {
+        System.Collections.Generic.List<HeroInfo> heroList = NetworkManager.Instance.m_gameNetClient.m_heros.GetHeroList();
+        int index = heroList.IndexOf(m_heroInfo);
+        SetInfo(heroList[(index + step + heroList.Count) % heroList.Count]);
     }
 
     public void OnClickUpgrade() {

@@ -36,6 +36,11 @@ namespace GameServer
       public HeroData()
       {
          m_ability = new HeroAbilityData();
+         m_skillData = new HeroSkillData[6];
+         for (byte i = 0; i < m_skillData.Length; ++i)
+         {
+            m_skillData[i] = new HeroSkillData(i);
+         }
       }
 
       public void SetInfo(ushort hero_id, string name, string description, UseType useType, uint ip_price, uint rp_price, byte enable, byte sale, string resource_name)

@@ -27,6 +27,8 @@ namespace StandIn
         public uint m_currentPvPUserIndex;
         /// <summary>The dungeon of the game the user is playing, 0 when none.</summary>
         public ushort m_playingDungeonID;
+        /// <summary>Skill levels by hero id * 10 + skill id; a skill not in it is at level 1.</summary>
+        public Dictionary<int, byte> m_skillLevels = new Dictionary<int, byte>();
         /// <summary>The heroes whose chat the user already wrote in since their last game.</summary>
         public HashSet<ushort> m_chatted = new HashSet<ushort>();
     }

@@ -11,8 +11,165 @@ namespace StandIn
 {
     public partial class GameServerStandIn
     {
+        public const byte m_maxSkillLevel = 5;
+
         void RegisterLobby()
         {
+            m_handlers[PacketID.HERO_ITEM_EQUIP] = OnItemEquip;
+            m_handlers[PacketID.HERO_SKILL_LEVEL_UP] = OnSkillLevelUp;
+            m_handlers[PacketID.HERO_UPGRADE] = OnHeroUpgrade;
+            m_handlers[PacketID.HERO_STAR_UPGRADE] = OnHeroStarUpgrade;
+            m_handlers[PacketID.HERO_BUY] = OnHeroBuy;
+        }
+
+        SendPacket Answer(ReceivePacket request, NetErrorDefine result)
+        {
+            SendPacket reply = Reply(request);
+            reply.Write((byte)result);
+            return reply;
+        }
+
+        /// <summary>Equip slot N takes item N + 1, which the user must hold; it leaves the inventory.</summary>
+        void OnItemEquip(Connection connection, Account account, ReceivePacket request)
+        {
+            HeroInfo hero = account.m_heros.GetHeroInfo(request.ReadUInt16());
+            byte slot = request.ReadByte();
+            ushort itemID = (ushort)(slot + 1);
+
+            NetErrorDefine result = NetErrorDefine.Success;
+            if (hero == null || slot >= hero.m_equips.Length || hero.IsEquip(slot))
+                result = NetErrorDefine.Unknown;
+            else if (account.m_items.Delete(itemID, 1) == false)
+                result = NetErrorDefine.NotEnoughItem;
+            else
+                hero.SetEquip(slot, itemID);
+
+            Send(connection, Answer(request, result));
+        }
+
+        /// <summary>A level costs one skill point and 1000 coins a level it has; the top level is 5.</summary>
+        void OnSkillLevelUp(Connection connection, Account account, ReceivePacket request)
+        {
+            ushort heroID = request.ReadUInt16();
+            byte skillID = request.ReadByte();
+            int key = heroID * 10 + skillID;
+            byte level;
+            if (account.m_skillLevels.TryGetValue(key, out level) == false)
+                level = 1;
+
+            PlayerInfo player = account.m_playerInfo;
+            NetErrorDefine result = NetErrorDefine.Success;
+            if (account.m_heros.GetHeroInfo(heroID) == null || skillID > 5)
+                result = NetErrorDefine.Unknown;
+            else if (level >= m_maxSkillLevel)
+                result = NetErrorDefine.MaxLevel;
+            else if (player.m_coin < 1000 * level)
+                result = NetErrorDefine.NotEnoughCoin;
+            else if (player.DecreaseSkillPoint() == false)
+                result = NetErrorDefine.NotEnoughSkillPoint;
+            else
+            {
+                player.DecreaseCoin(1000 * level);
+                account.m_skillLevels[key] = (byte)(level + 1);
+            }
+
+            SendPacket reply = Answer(request, result);
+            if (result == NetErrorDefine.Success)
+            {
+                reply.Write(heroID);
+                reply.Write(skillID);
+                reply.Write(player.m_coin);
+                reply.Write(player.m_skillPoint);
+                reply.Write(player.m_lastSkillPointTime);
+            }
+            Send(connection, reply);
+        }
+
+        /// <summary>Growth needs all six slots equipped, and takes the equipment in.</summary>
+        void OnHeroUpgrade(Connection connection, Account account, ReceivePacket request)
+        {
+            ushort heroID = request.ReadUInt16();
+            HeroInfo hero = account.m_heros.GetHeroInfo(heroID);
+
+            NetErrorDefine result = NetErrorDefine.Success;
+            if (hero == null)
+                result = NetErrorDefine.Unknown;
+            else if (hero.IsPossibleUpgrade() == false)
+                result = NetErrorDefine.NotEnoughItem;
+            else if (hero.Upgrade() == false)
+                result = NetErrorDefine.MaxLevel;
+
+            SendPacket reply = Answer(request, result);
+            if (result == NetErrorDefine.Success)
+                reply.Write(heroID);
+            Send(connection, reply);
+        }
+
+        /// <summary>The next star costs 10 of the hero's soul stones and 5000 coins a star it has.</summary>
+        void OnHeroStarUpgrade(Connection connection, Account account, ReceivePacket request)
+        {
+            ushort heroID = request.ReadUInt16();
+            HeroInfo hero = account.m_heros.GetHeroInfo(heroID);
+            ushort stoneID = (ushort)(3000 + heroID);
+
+            NetErrorDefine result = NetErrorDefine.Success;
+            uint stones = 0;
+            long coin = 0;
+            if (hero == null)
+                result = NetErrorDefine.Unknown;
+            else if (hero.IsMaxStar())
+                result = NetErrorDefine.MaxLevel;
+            else
+            {
+                stones = 10u * hero.m_star;
+                coin = 5000L * hero.m_star;
+                if (account.m_items.GetItemCount(stoneID) < stones)
+                    result = NetErrorDefine.NotEnoughItem;
+                else if (account.m_playerInfo.DecreaseCoin(coin) == false)
+                    result = NetErrorDefine.NotEnoughCoin;
+                else
+                {
+                    account.m_items.Delete(stoneID, stones);
+                    hero.StarUpgrade();
+                }
+            }
+
+            SendPacket reply = Answer(request, result);
+            if (result == NetErrorDefine.Success)
+            {
+                reply.Write(heroID);
+                reply.Write(hero.m_star);
+                reply.Write(stoneID);
+                reply.Write(stones);
+                reply.Write(account.m_playerInfo.m_coin);
+            }
+            Send(connection, reply);
+        }
+
+        /// <summary>A hero on sale costs its IP price in coins.</summary>
+        void OnHeroBuy(Connection connection, Account account, ReceivePacket request)
+        {
+            ushort heroID = request.ReadUInt16();
+            HeroData data = m_catalogue.m_herosData.GetData(heroID);
+
+            NetErrorDefine result = NetErrorDefine.Success;
+            if (data == null || data.m_sale == 0 || data.m_use_type != HeroData.UseType.Hero || account.m_heros.GetHeroInfo(heroID) != null)
+                result = NetErrorDefine.Unknown;
+            else if (account.m_playerInfo.DecreaseCoin(data.m_ip_price) == false)
+                result = NetErrorDefine.NotEnoughCoin;
+            else
+            {
+                bool inserted = false;
+                account.m_heros.Insert(heroID, ref inserted);
+            }
+
+            SendPacket reply = Answer(request, result);
+            if (result == NetErrorDefine.Success)
+            {
+                reply.Write(heroID);
+                reply.Write(account.m_playerInfo.m_coin);
+            }
+            Send(connection, reply);
         }
 
         /// <summary>PvP rank: 1 for the most battle points among the users who may be shown.</summary>

@@ -128,7 +128,10 @@ namespace UnityEngine
             foreach (Component c in m_components) if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
             if (m_placeholder && !m_destroyed && !type.IsAbstract && typeof(Component).IsAssignableFrom(type) && type != typeof(Transform))
             {
-                return AddComponent(type);
+                // As if it had been on the prefab: awake already, even where the object is now hidden.
+                Component added = AddComponent(type);
+                if (added is MonoBehaviour m && !m_asset) PlayerLoop.Awaken(m);
+                return added;
             }
             return null;
         }

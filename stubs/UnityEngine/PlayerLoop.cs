@@ -151,13 +151,18 @@ namespace UnityEngine
             else if (go.activeInHierarchy) Enable(behaviour);
         }
 
-        internal static void Enable(MonoBehaviour behaviour)
+        internal static void Awaken(MonoBehaviour behaviour)
         {
             if (!behaviour.m_awoken)
             {
                 behaviour.m_awoken = true;
                 Call(behaviour, "Awake");
             }
+        }
+
+        internal static void Enable(MonoBehaviour behaviour)
+        {
+            Awaken(behaviour);
             if (behaviour.m_enabled && !behaviour.m_destroyed && behaviour.gameObject.activeInHierarchy) Call(behaviour, "OnEnable");
         }
 
@@ -268,7 +273,7 @@ namespace UnityEngine
             List<MonoBehaviour> awake = s_pendingAwake;
             s_pendingAwake = null;
             foreach (MonoBehaviour m in awake)
-                if (!m.m_destroyed && m.gameObject.activeInHierarchy) Enable(m);
+                if (!m.m_awoken && !m.m_destroyed && m.gameObject.activeInHierarchy) Enable(m);
         }
 
         internal static GameObject Load(string path)
