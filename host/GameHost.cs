@@ -26,6 +26,12 @@ public class GameHost : IDisposable
 
     public GameHost(string deviceID)
     {
+        // The clients' socket callbacks run on the thread pool; enough threads keep them from
+        // waiting behind the frame loop.
+        int workers, ports;
+        ThreadPool.GetMinThreads(out workers, out ports);
+        ThreadPool.SetMinThreads(Math.Max(workers, 16), Math.Max(ports, 16));
+
         PlayerLoop.Reset();
         m_loginServer = new LoginServerStandIn(m_accounts);
         m_gameServer = new GameServerStandIn(m_accounts);

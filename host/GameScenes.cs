@@ -44,8 +44,79 @@ public static class GameScenes
             Root("MoneyLabel", typeof(UILabel), typeof(MoneyLabel)),
             Root("ProfilePicture", typeof(UITexture), typeof(ProfilePicture)));
 
-        Add("GameLoading", null,
-            Root("UI Root", typeof(UIRoot)));
+        Add("GameLoading", SetUpLoading,
+            Root("UI Root", typeof(UIRoot)),
+            Root("LoadingLabel", typeof(UILabel)));
+
+        Add("Game", SetUpGame,
+            Root("UI Root", typeof(UIRoot), typeof(UIGameMain)),
+            Root("GameManager", typeof(GameManager)),
+            Root("TheaterManager", typeof(TheaterManager)),
+            Root("Main Camera", typeof(Camera), typeof(PostProcessManager), typeof(PostEffectBase), typeof(PostEffectScreenFade),
+                typeof(PostEffectTwirl), typeof(PostEffectShake), typeof(ThirdPersonCamera), typeof(CameraShake), typeof(EnableCameraDepthInForward)),
+            Root("AttackButton", typeof(UIGameAttackButton)),
+            Root("BombButton", typeof(BombButton)),
+            Root("MoneyUpgradeButton", typeof(MoneyUpgradeButton)),
+            Root("UnitButton", typeof(UnitButton)),
+            Root("UnitChangeButton", typeof(UnitChangeButton)),
+            Root("TowerHPProgressBar", typeof(UISlider), typeof(TowerHPProgressBar)),
+            Root("Turret", typeof(Actor)),
+            Root("EnemyTurret", typeof(Actor)),
+            Root("Castle", typeof(Actor)),
+            Root("EnemyCastle", typeof(Actor)));
+    }
+
+    static void SetUpLoading()
+    {
+        GameObject.Find("LoadingLabel").GetComponent<UILabel>().text = "Loading...";
+    }
+
+    static void Place(string name, ushort heroID, int team, Vector3 position)
+    {
+        Actor actor = GameObject.Find(name).GetComponent<Actor>();
+        actor.m_heroID = heroID;
+        actor.m_team = team;
+        actor.transform.position = position;
+    }
+
+    static void AddButtonParts(string name, params string[] parts)
+    {
+        Transform button = GameObject.Find(name).transform;
+        foreach (string part in parts)
+        {
+            GameObject child = part == "Background" ? new GameObject(part) : new GameObject(part, part == "Label" ? typeof(UILabel) : typeof(UISprite));
+            child.transform.parent = button;
+        }
+    }
+
+    static void SetUpGame()
+    {
+        UIGameMain main = GameObject.Find("UI Root").GetComponent<UIGameMain>();
+        main.m_gamePanel.gameObject.SetActive(true);
+        main.m_resultPanel.m_resultWindow.SetActive(false);
+        foreach (UISprite star in main.m_winPanel.m_star)
+            star.gameObject.SetActive(false);
+        main.m_winPanel.m_backLight.SetActive(false);
+        main.m_winPanel.m_innerWindow.SetActive(false);
+
+        GameManager gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
+        gameManager.m_mainDescription.SetActive(false);
+        gameManager.m_mainDescriptionLabel.transform.parent = gameManager.m_mainDescription.transform;
+        gameManager.m_moneyDescriptionLabel.gameObject.SetActive(false);
+        gameManager.m_timeOverLabel.gameObject.SetActive(false);
+
+        GameObject.Find("Main Camera").GetComponent<CameraShake>().enabled = false;
+
+        AddButtonParts("BombButton", "Background", "Foreground");
+        AddButtonParts("MoneyUpgradeButton", "Background", "Foreground");
+        AddButtonParts("UnitButton", "Label", "Background", "Foreground");
+
+        // The lane runs from the player's corner (-20, -20) to the other side's (20, 20).
+        Place("Turret", 30000, TeamType.TeamOne, new Vector3(-10, 2, -10));
+        Place("EnemyTurret", 30000, TeamType.TeamTwo, new Vector3(10, 2, 10));
+        Place("Castle", 30001, TeamType.TeamOne, new Vector3(-30, 4, -30));
+        Place("EnemyCastle", 30001, TeamType.TeamTwo, new Vector3(30, 4, 30));
+        GameObject.Find("TowerHPProgressBar").GetComponent<TowerHPProgressBar>().m_castle = GameObject.Find("EnemyTurret");
     }
 
     static void SetUpLobby()

@@ -6,7 +6,9 @@
  *
  * Damage is cut by the matching defence (100 / (100 + defence)); an actor whose hp reaches zero
  * dies and pays its killer: money, game points and experience, by kind. The stage's figures are
- * counted on the player's hero: points, minions last hit, attack damage dealt and kiting.
+ * counted on the player's hero: points, minions last hit, attack damage dealt and kiting. The
+ * camera shakes when the player's hero is hit. An actor placed in a scene (m_heroID) sets itself up
+ * where it stands.
  */
 using System;
 using GameServer;
@@ -30,6 +32,8 @@ public class Actor : MonoBehaviour
     public const byte m_maxLevel = 18;
 
     public int m_team;
+    /// <summary>Set on an actor placed in a scene, such as a turret, which sets itself up from it.</summary>
+    public ushort m_heroID;
     public ActorType m_actorType { get; protected set; }
     public string m_resourceName { get; protected set; }
     public StateMachine m_stateMachine { get; protected set; }
@@ -37,6 +41,8 @@ public class Actor : MonoBehaviour
     public ActorAniEvent m_actorAniEvent { get; protected set; }
     public MultiSound m_multiSound { get; protected set; }
     public GameItems m_gameItems { get; protected set; }
+    /// <summary>A hero's in-battle income: it grows every second, buys money levels and the bomb.</summary>
+    public BattleServer.GamePlayerInfo m_gamePlayerInfo { get; protected set; }
 
     public SecureFloat m_hp { get; protected set; }
     public int m_max_hp { get; protected set; }
@@ -72,6 +78,7 @@ public class Actor : MonoBehaviour
         m_buffsInfo = new ActorBuffsInfo(this);
         m_actorAniEvent = new ActorAniEvent();
         m_gameItems = new GameItems();
+        m_gamePlayerInfo = new BattleServer.GamePlayerInfo();
         m_hp = new SecureFloat();
         m_level = new SecureByte();
         m_experience = new SecureUInt32();
@@ -83,11 +90,25 @@ public class Actor : MonoBehaviour
         m_level.value = 1;
     }
 
+    void Start()
+    {
+        if (m_heroID != 0 && m_heroInfo == null)
+        {
+            HeroInfo heroInfo = new HeroInfo();
+            heroInfo.SetInfo(m_heroID, 1, 0, 0, 1);
+            SetInfo(heroInfo);
+            StageInit(transform.position);
+        }
+    }
+
     void Update()
     {
         m_elapsedTime = Time.deltaTime * m_frequency;
         if (m_elapsedTime <= 0f || m_stateMachine == null)
             return;
+
+        if (m_actorType == ActorType.Hero)
+            m_gamePlayerInfo.Update(m_elapsedTime, Time.time);
 
         if (IsLive())
         {
@@ -338,6 +359,13 @@ public class Actor : MonoBehaviour
 
         if (m_stateMachine.m_onDamage != null)
             m_stateMachine.m_onDamage(attacker, total);
+
+        if (this == ActorManager.Instance.GetControlActor())
+        {
+            CameraShake cameraShake = FindObjectOfType<CameraShake>();
+            if (cameraShake != null)
+                cameraShake.Begin(0.3f, 0.2f);
+        }
 
         if (m_hp.value <= 0f)
             Death(attacker);

@@ -1,6 +1,6 @@
 /*
  * Bomb button that on Start finds its Background and Foreground children, hides the background and
- * sets the foreground sprite fully filled.
+ * sets the foreground sprite fully filled. A click fires the bomb when its cooldown allows.
  */
 using UnityEngine;
 using System.Collections;
@@ -48,5 +48,9 @@ public class BombButton : MonoBehaviour
 
     void OnClick()
 	{
+		if (ActorManager.Instance.GetControlActor().m_gamePlayerInfo.UseBomb(Time.time))
+		{
+			StartCoroutine(DoFire());
+		}
 	}
 }

@@ -38,7 +38,7 @@ public class GameNetClient : NetClient
     public PlayerInfo m_playerInfo { get; protected set; }
     public BattleServer.Room m_room { get; protected set; }
     public Friends m_friends { get; protected set; }
-    public Characters m_characters { get; protected set; }
+    public GameServer.Characters m_characters { get; protected set; }
     public Heros m_heros { get; protected set; }
     public Items m_items { get; protected set; }
     public Dungeons m_dungeons { get; protected set; }
@@ -67,7 +67,7 @@ public class GameNetClient : NetClient
         m_playerInfo = new PlayerInfo();
         m_room = new BattleServer.Room();
         m_friends = new Friends();
-        m_characters = new Characters();
+        m_characters = new GameServer.Characters();
         m_heros = new Heros();
         m_items = new Items();
         m_dungeons = new Dungeons();

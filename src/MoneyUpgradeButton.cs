@@ -1,7 +1,8 @@
 /*
  * Upgrade button that on Start hides its Background child, fills its Foreground sprite and calls
- * Refresh. Each frame it compares the time since an assigned time with a cooldown, showing partial
- * fill while cooling and full fill otherwise.
+ * Refresh. Each frame it compares the time since the hero's last money upgrade with the upgrade's
+ * cooldown, showing partial fill while cooling and full fill otherwise. A click buys the next money
+ * level and shows the new level and price.
  */
 using UnityEngine;
 
@@ -33,11 +34,12 @@ public class MoneyUpgradeButton : MonoBehaviour
 
 	void Update()
 	{
-		float assignedTime = 0f;
+		BattleServer.GamePlayerInfo playerInfo = ActorManager.Instance.GetControlActor().m_gamePlayerInfo;
+		float assignedTime = playerInfo.m_lastUpgradeMoneyTime;
 
 		float gap = Time.time - assignedTime;
 
-		float coolTime = 0f;
+		float coolTime = playerInfo.GetUpgradeMoneyCoolTime();
 
 		if (gap < coolTime)
 		{
@@ -62,9 +64,17 @@ public class MoneyUpgradeButton : MonoBehaviour
 	{
 		UILabel level = m_levelLabel.GetComponent<UILabel>();
 		UILabel price = m_priceLabel.GetComponent<UILabel>();
+		BattleServer.GamePlayerInfo playerInfo = ActorManager.Instance.GetControlActor().m_gamePlayerInfo;
+		level.text = playerInfo.m_moneyLevel.ToString();
+		price.text = "$" + playerInfo.GetUpgradeMoneyLevelPrice();
 	}
 
 	void OnClick()
 	{
+		if (ActorManager.Instance.GetControlActor().m_gamePlayerInfo.UpgradeMoneyLevel(Time.time))
+		{
+			m_background.SetActive(true);
+			Refresh();
+		}
 	}
 }

@@ -3,6 +3,7 @@
  * many games have been played and the community cafe's address. It lives on its own object that
  * survives scene loads and is created on first use.
  */
+using System.Collections;
 using UnityEngine;
 
 public class SceneManager : MonoBehaviour
@@ -60,6 +61,21 @@ public class SceneManager : MonoBehaviour
         m_sceneType = sceneType;
         m_lobbyType = lobbyType;
 
-        Application.LoadLevel(sceneType.ToString());
+        if (sceneType == SceneType.Game)
+        {
+            StartCoroutine(LoadGameRoutine());
+        }
+        else
+        {
+            Application.LoadLevel(sceneType.ToString());
+        }
+    }
+
+    /// <summary>The game scene is reached through the loading scene, shown for a second.</summary>
+    IEnumerator LoadGameRoutine()
+    {
+        Application.LoadLevel(SceneType.GameLoading.ToString());
+        yield return new WaitForSeconds(1f);
+        Application.LoadLevel(SceneType.Game.ToString());
     }
 }

@@ -1,5 +1,6 @@
 /*
- * Tower HP bar that fetches the UISlider on its own object at Start.
+ * Tower HP bar that fetches the UISlider on its own object and the castle's actor at Start, and
+ * shows the castle's hp every frame.
  */
 using UnityEngine;
 
@@ -14,12 +15,12 @@ public class TowerHPProgressBar : MonoBehaviour
 	void Start()
 	{
         m_slider = gameObject.GetComponent<UISlider>();
-
+        m_towerActor = m_castle.GetComponent<Actor>();
     }
 
 	// Update is called once per frame
 	void Update()
 	{
-
+        m_slider.value = m_towerActor.m_hp.value / m_towerActor.m_max_hp;
 	}
 }

@@ -1,5 +1,5 @@
 /*
- * Exit dialog. OK ends the IGAWorks session and quits. Cancel hides the dialog. Invite hides it,
+ * Exit dialog. OK ends the IGAWorks session and quits after the ending ad. Cancel hides the dialog. Invite hides it,
  * logs an Adbrix retention event and opens the cafe address held by SceneManager.
  */
 using UnityEngine;
@@ -23,7 +23,7 @@ public class UILobbyExitMessageBox : MonoBehaviour
     {
         IgaworksUnityPluginAOS.Common.endSession();
 
-        Application.Quit();
+        AdManager.Instance.ShowEndingInterstitial();
     }
 
     public void OnClickCancelButton()

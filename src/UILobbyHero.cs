@@ -1,6 +1,6 @@
 /*
  * Hero list panel. Clicking an icon that holds hero info selects that hero and opens its detail,
- * and disabling destroys every icon in the grid. Refresh redraws each icon from its own stored data.
+ * and disabling destroys every icon in the grid. Start begins a game with the selected hero. Refresh redraws each icon from its own stored data.
  */
 using UnityEngine;
 
@@ -48,6 +48,11 @@ public class UILobbyHero : MonoBehaviour
     public void OnClickBackButton()
     {
         LobbyMain.Instance.PopPanelState();
+    }
+
+    public void OnClickStartButton()
+    {
+        NetworkManager.Instance.m_gameNetClient.RequestGameStart(new GameNetClient.RequestInfo(null));
     }
 
     public void OnClickHeroIcon(UIHeroIconBig heroIcon)

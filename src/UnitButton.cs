@@ -21,6 +21,8 @@ public GameServer.CharacterData.Type m_type;
 
     void Start()
     {
+        m_characterInfo = NetworkManager.Instance.m_gameNetClient.m_characters.GetCharacterInfo(m_type);
+
         // The fill duration is read once here, so a later change to CoolTime alters the click
         // check in OnClick but not the fill speed.
         m_fillDuration = m_characterInfo.CoolTime;

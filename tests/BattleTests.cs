@@ -112,4 +112,33 @@ public class BattleTests : EngineTest
         Assert.True((minion.GetPosition() - hero.GetPosition()).magnitude < 6f);
         NoErrors();
     }
+
+    [Fact]
+    public void BuffsOfAGroupGiveWayByPriorityAndEndWithTheirTime()
+    {
+        Actor hero = Spawn(0, 2, Vector3.zero);
+        Actor caster = Spawn(1, 3, new Vector3(2, 0, 0));
+        ActorBuffsInfo buffs = hero.m_buffsInfo;
+
+        Assert.True(buffs.AddBuff(BuffsData.Type.Stun, caster));
+        Assert.Equal(StateMachine.State.Stun, hero.m_stateMachine.m_state);
+        Assert.False(buffs.AddBuff(BuffsData.Type.Twisted_Track, caster));
+        Assert.True(buffs.AddBuff(BuffsData.Type.SwingUp, caster));
+        Assert.False(buffs.ContainBuff(BuffsData.Type.Stun));
+        Frames(1);
+        Assert.Equal(StateMachine.State.Stun, hero.m_stateMachine.m_state);
+
+        Seconds(1.2f);
+        Assert.False(buffs.ContainBuff(BuffsData.Type.SwingUp));
+        Assert.Equal(StateMachine.State.Idle, hero.m_stateMachine.m_state);
+
+        float hp = hero.m_hp.value;
+        Assert.True(buffs.AddBuff(BuffsData.Type.Bleeding, caster));
+        Seconds(3f);
+        Assert.InRange(hero.m_hp.value, hp - 30f, hp - 25f);
+
+        Actor turret = Spawn(1, 30000, new Vector3(10, 0, 0));
+        Assert.False(turret.m_buffsInfo.AddBuff(BuffsData.Type.Stun, hero));
+        NoErrors();
+    }
 }

@@ -56,6 +56,30 @@ public abstract class HostTest : IDisposable
         m_host.Wait(0.5f);
     }
 
+    /// <summary>From the lobby: the first dungeon, the hero of that deck icon, start; waits for the hero.</summary>
+    protected Actor StartGame(int heroIcon = 2, string deviceID = "player1")
+    {
+        StartInLobby(deviceID);
+        LobbyMain.Instance.ShowDungeonList();
+        m_host.Click("DungeonIcon1000");
+        m_host.Call("UILobbuDungeonDetail", "OnClickHeroDeck");
+        m_host.Click("HeroIconBig(Clone)#" + heroIcon);
+        m_host.Call("UILobbyHeroDetail", "OnClickBackButton");
+        m_host.Call("UILobbyHero", "OnClickStartButton");
+        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Game" && ActorManager.Instance.GetControlActor() != null), "no game");
+        m_host.Frame();
+        return ActorManager.Instance.GetControlActor();
+    }
+
+    /// <summary>An enemy minion beside the player's hero, with the hp given.</summary>
+    protected static Actor EnemyMinionBeside(Actor hero, float hp, float distance = 2f)
+    {
+        ActorManager.Instance.SpwanMonster(TeamType.TeamTwo, 10010, hero.GetPosition() + new Vector3(distance, 0, 0));
+        Actor minion = ActorManager.Instance.GetActorList().Last.Value;
+        minion.OnDamage(null, 0, 0, minion.m_max_hp - hp);
+        return minion;
+    }
+
     protected string Text(string objectName)
     {
         UILabel label = GameHost.FindActive(objectName).GetComponent<UILabel>();

@@ -37,18 +37,18 @@ public class UiTests : EngineTest
     [Fact]
     public void SceneChangeKeepsOnlyWhatIsMarkedToStay()
     {
-        UIScene("Lobby", typeof(UIRoot));
         UIScene("Game", typeof(UIRoot));
-        PlayerLoop.LoadSceneNow("Lobby");
+        UIScene("Lobby", typeof(UIRoot));
+        PlayerLoop.LoadSceneNow("Game");
         NetworkManager network = NetworkManager.Instance;
-        GameObject lobbyRoot = GameObject.Find("UI Root");
+        GameObject gameRoot = GameObject.Find("UI Root");
 
-        SceneManager.Instance.ChangeScene(SceneManager.SceneType.Game, SceneManager.LobbyType.PvP);
-        Assert.True(lobbyRoot != null);
+        SceneManager.Instance.ChangeScene(SceneManager.SceneType.Lobby, SceneManager.LobbyType.PvP);
+        Assert.True(gameRoot != null);
         Frames(1);
 
-        Assert.Equal("Game", PlayerLoop.LoadedScene);
-        Assert.True(lobbyRoot == null);
+        Assert.Equal("Lobby", PlayerLoop.LoadedScene);
+        Assert.True(gameRoot == null);
         Assert.True(GameObject.Find("UI Root") != null);
         Assert.True(network != null);
         Assert.Same(network, NetworkManager.Instance);

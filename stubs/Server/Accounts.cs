@@ -25,8 +25,11 @@ namespace StandIn
         public uint m_battlePoint;
         public byte m_pvpPlayCount;
         public uint m_currentPvPUserIndex;
-        /// <summary>The dungeon of the game the user is playing, 0 when none.</summary>
+        /// <summary>The dungeon of the game the user is playing, 0 when none, and what it drops.</summary>
         public ushort m_playingDungeonID;
+        public List<ushort> m_playingDrops = new List<ushort>();
+        /// <summary>What the client reported of its own hacking.</summary>
+        public List<string> m_hackReports = new List<string>();
         /// <summary>Skill levels by hero id * 10 + skill id; a skill not in it is at level 1.</summary>
         public Dictionary<int, byte> m_skillLevels = new Dictionary<int, byte>();
         /// <summary>The heroes whose chat the user already wrote in since their last game.</summary>
