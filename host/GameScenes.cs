@@ -1,7 +1,7 @@
 /*
  * The scene table, which is the only "scene" there is: each scene's root objects with their
  * components, and the few settings a scene holds that the code does not make (which panels start
- * hidden or shown, the dungeon map's icons, what the quick match button opens).
+ * hidden or shown, the dungeon map's icons, what the quick match button opens, the turrets).
  */
 using System;
 using System.Collections.Generic;
@@ -42,7 +42,8 @@ public static class GameScenes
             Root("UI Root", typeof(UIRoot), typeof(LobbyMain)),
             Root("NickNameLabel", typeof(UILabel), typeof(NickNameLabel)),
             Root("MoneyLabel", typeof(UILabel), typeof(MoneyLabel)),
-            Root("ProfilePicture", typeof(UITexture), typeof(ProfilePicture)));
+            Root("ProfilePicture", typeof(UITexture), typeof(ProfilePicture)),
+            Root("QuickMatchButton", typeof(QuickMatchButton)));
 
         Add("GameLoading", SetUpLoading,
             Root("UI Root", typeof(UIRoot)),
@@ -124,6 +125,11 @@ public static class GameScenes
         UILobbyHeroDetail heroDetail = Find<UILobbyHeroDetail>();
         heroDetail.m_itemPopup.gameObject.SetActive(false);
         heroDetail.m_heroStarUpgrade.gameObject.SetActive(false);
+
+        // The quick match button sits on the PvP panel and opens the quick match dialog.
+        QuickMatchButton quickMatch = GameObject.Find("QuickMatchButton").GetComponent<QuickMatchButton>();
+        quickMatch.transform.parent = Find<UILobbyPvPMain>().transform;
+        quickMatch.m_quickMatchDialog.AddComponent<QuickMatchDialog>();
 
         // The dungeon maps: three pages of six icons, named after their dungeon, with three stars.
         UILobbyDungeonNormal dungeonList = Find<UILobbyDungeonNormal>();

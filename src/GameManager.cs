@@ -74,6 +74,11 @@ public class GameManager : MonoBehaviour
 
     private int m_currentMinionWave = 0;
 
+    // 던전의 연출은 고른 던전의 1 스테이지 것을 쓴다. 던전이 아니면 0 이라 연출이 없다.
+    private ushort m_dungeonID = 0;
+    private const byte m_stage = 1;
+    private StageBase m_pvpStage = null;
+
     private void Awake()
     {
         m_state = State.Ready;
@@ -84,6 +89,10 @@ public class GameManager : MonoBehaviour
 
         ServerData.Instance.Create();
         m_gameType = NetworkManager.Instance.m_gameNetClient.m_currentGameType;
+        if (m_gameType == GameType.Dungeon && NetworkManager.Instance.m_gameNetClient.m_selectedDungeonInfo != null)
+        {
+            m_dungeonID = NetworkManager.Instance.m_gameNetClient.m_selectedDungeonInfo.m_dungeonData.m_id;
+        }
         m_currentMinionWave = 0;
 
         m_elapsedTime = new SecureFloat();
@@ -106,6 +115,11 @@ public class GameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (m_pvpStage != null)
+        {
+            m_pvpStage.Update();
+        }
+
         if (m_state == State.Battle)
         {
             m_elapsedTime.value += Time.deltaTime;
@@ -220,9 +234,15 @@ public class GameManager : MonoBehaviour
         Debug.Log("InitStage");
         SoundManager.Instance.PlayBGM("bgm_battle");
 
-        TheaterManager.Instance.BeginDungeon(0, 0, TheaterActionDungeon.PlayTiming.Begin);
+        TheaterManager.Instance.BeginDungeon(m_dungeonID, m_stage, TheaterActionDungeon.PlayTiming.Begin);
 
         m_state = State.Battle;
+        if (m_gameType == GameType.PvPOffence)
+        {
+            m_pvpStage = new StagePvP();
+            m_pvpStage.Init();
+        }
+
         GameServer.HeroInfo heroInfo = null;
         if (m_testMode)
         {
@@ -252,15 +272,22 @@ public class GameManager : MonoBehaviour
             yield return new WaitForSeconds(3);
         }
 
-        TheaterManager.Instance.BeginDungeon(0, 0, TheaterActionDungeon.PlayTiming.End);
+        TheaterManager.Instance.BeginDungeon(m_dungeonID, m_stage, TheaterActionDungeon.PlayTiming.End);
         yield return StartCoroutine(TheaterManager.Instance.WaitForEndAction());
 
-        TheaterManager.Instance.BeginDungeon(0, 0, TheaterActionDungeon.PlayTiming.Clear);
+        TheaterManager.Instance.BeginDungeon(m_dungeonID, m_stage, TheaterActionDungeon.PlayTiming.Clear);
         yield return StartCoroutine(TheaterManager.Instance.WaitForEndAction());
 
         ActorManager.Instance.SetFrequency(0);
 
-        UIGameMain.Instance.ShowResult();
+        if (m_gameType == GameType.PvPOffence)
+        {
+            NetworkManager.Instance.m_gameNetClient.RequestPvPResult(ActorManager.Instance.GetControlActor().IsLive());
+        }
+        else
+        {
+            UIGameMain.Instance.ShowResult();
+        }
     }
 
     public void CheckStageOver()

@@ -1,6 +1,6 @@
 /*
  * Hero list panel. Clicking an icon that holds hero info selects that hero and opens its detail,
- * and disabling destroys every icon in the grid. Start begins a game with the selected hero. Refresh redraws each icon from its own stored data.
+ * and disabling destroys every icon in the grid. Start begins a dungeon or a PvP attack, whichever the deck was opened for, with the selected hero. Refresh redraws each icon from its own stored data.
  */
 using UnityEngine;
 
@@ -52,7 +52,16 @@ public class UILobbyHero : MonoBehaviour
 
     public void OnClickStartButton()
     {
-        NetworkManager.Instance.m_gameNetClient.RequestGameStart(new GameNetClient.RequestInfo(null));
+        GameNetClient client = NetworkManager.Instance.m_gameNetClient;
+        switch (client.m_currentGameType)
+        {
+            case GameManager.GameType.Dungeon:
+                client.RequestGameStart(new GameNetClient.RequestInfo(null));
+                break;
+            case GameManager.GameType.PvPOffence:
+                client.RequestPvPStart(client.m_pvpInfo.m_currentPvPUserIndex);
+                break;
+        }
     }
 
     public void OnClickHeroIcon(UIHeroIconBig heroIcon)

@@ -29,14 +29,25 @@ public class UILobbyPvP : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Refresh clears both grids through OnDisable before filling the labels. For example, 3 fights
-	/// left out of 5 reads "3/5".
+	/// Refresh clears both grids through OnDisable, puts an entry for each suggested opponent in the
+	/// player grid and fills the labels. For example, 3 fights left out of 5 reads "3/5".
 	/// </summary>
 	void Refresh()
 	{
 		OnDisable();
 
 		GameServer.PvPInfo pvpInfo = NetworkManager.Instance.m_gameNetClient.m_pvpInfo;
+		foreach(GameServer.PvPPlayerInfo playerInfo in pvpInfo.m_pvpPlayersInfo)
+		{
+			if(playerInfo.m_userIndex == 0)
+				continue;
+
+			GameObject go = (GameObject)GameObject.Instantiate(Resources.Load("UI/Common/PvPPlayerInfo"));
+			go.transform.parent = m_playerGrid.transform;
+			go.GetComponent<UIPvPPlayerInfo>().SetInfo(playerInfo);
+		}
+		m_playerGrid.Reposition();
+
 		m_battlePointLabel.text = pvpInfo.m_battlePoint.ToString();
 		m_remainCountLabel.text = string.Format("{0}/{1}", pvpInfo.GetRemainPlayCount(), pvpInfo.GetMaxPlayCount());
 	}

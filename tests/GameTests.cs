@@ -11,27 +11,31 @@ public class GameTests : HostTest
     [Fact]
     public void StartSpendsFoodAndPlaysTheSelectedHeroAfterTheLoadingScene()
     {
-        StartInLobby();
-        LobbyMain.Instance.ShowDungeonList();
-        m_host.Click("DungeonIcon1000");
-        m_host.Call("UILobbuDungeonDetail", "OnClickHeroDeck");
-        m_host.Click("HeroIconBig(Clone)#2");
-        m_host.Call("UILobbyHeroDetail", "OnClickBackButton");
-        m_host.Call("UILobbyHero", "OnClickStartButton");
-
-        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "GameLoading"));
-        Assert.Contains("LoadingLabel: Loading...", m_host.Screen());
-        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Game"));
-        m_host.Wait(2);
-
+        Actor hero = StartGame();
         Assert.Equal(95u, Client.m_playerInfo.m_food);
         Assert.Equal(95u, Account().m_playerInfo.m_food);
-        Actor hero = ActorManager.Instance.GetControlActor();
         Assert.Equal("Vayne", hero.m_resourceName);
+        Assert.Equal(GameManager.GameType.Dungeon, GameManager.Instance.m_gameType);
+
+        m_host.Wait(1.5f);
         Assert.Contains("m_gamePanel/m_hpLabel: 359/359", m_host.Screen());
         Assert.Contains("롤 막타의 신에 오신 것을 환영합니다.", m_host.Screen());
         Assert.Equal(1, SceneManager.Instance.m_gamePlayCount);
         NoErrors();
+    }
+
+    [Fact]
+    public void TheGameSceneIsReachedThroughTheLoadingScene()
+    {
+        StartInLobby();
+        Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1000));
+        Client.SetSelectHeroInfo(Client.m_heros.GetHeroInfo(2));
+        Client.SetCurrentGameType(GameManager.GameType.Dungeon);
+        LobbyMain.Instance.ShowHeroDeck();
+        m_host.Call("UILobbyHero", "OnClickStartButton");
+        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "GameLoading"));
+        Assert.Contains("LoadingLabel: Loading...", m_host.Screen());
+        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Game"));
     }
 
     [Fact]
@@ -156,11 +160,9 @@ public class GameTests : HostTest
         m_host.Wait(1);
         Assert.True(GameManager.Instance.m_elapsedTime.value > elapsed);
 
-        m_host.Call("UIGame", "OnClickPauseButton");
-        m_host.Call("UIGamePause", "OnClickExitButton");
+        EndStage();
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(GameManager.State.Win, GameManager.Instance.m_state);
-        Assert.True(m_host.WaitUntil(() => UIGameMain.Instance.m_resultPanel.gameObject.activeSelf));
         NoErrors();
     }
 
@@ -192,7 +194,7 @@ public class GameTests : HostTest
         Assert.Contains("초 남았습니다.", m_host.Screen());
         m_host.Wait(4);
         Assert.Equal(GameManager.State.Win, GameManager.Instance.m_state);
-        Assert.True(m_host.WaitUntil(() => UIGameMain.Instance.m_resultPanel.gameObject.activeSelf));
+        ClickThroughCutscenes(() => UIGameMain.Instance.m_resultPanel.gameObject.activeSelf);
         NoErrors();
     }
 }

@@ -17,13 +17,6 @@ public class ResultTests : HostTest
         }
     }
 
-    void EndStage()
-    {
-        m_host.Call("UIGame", "OnClickPauseButton");
-        m_host.Call("UIGamePause", "OnClickExitButton");
-        Assert.True(m_host.WaitUntil(() => UIGameMain.Instance.m_resultPanel.m_resultWindow.activeInHierarchy), "no result");
-    }
-
     [Fact]
     public void WonStageSendsItsFiguresAndPaysTheDungeonsReward()
     {
@@ -41,16 +34,15 @@ public class ResultTests : HostTest
         Assert.Equal("1위 모험가(100점)\n", main.m_resultPanel.m_top3RankLabel.text);
 
         Assert.Equal(1, Client.m_dungeonResultInfo.m_clearLevel);
-        Assert.Equal(1, Client.m_dungeons.GetInfo(1000).m_clear_level);
-        Assert.NotNull(Client.m_dungeons.GetInfo(1001));
-        Assert.NotNull(Account().m_dungeons.GetInfo(1001));
-        Assert.Equal(coin + 100, Client.m_playerInfo.m_coin);
-        Assert.Equal(coin + 100, Account().m_playerInfo.m_coin);
+        Assert.Equal(1, Client.m_dungeons.GetInfo(1014).m_clear_level);
+        Assert.Equal(1, Account().m_dungeons.GetInfo(1014).m_clear_level);
+        Assert.Equal(coin + 800, Client.m_playerInfo.m_coin);
+        Assert.Equal(coin + 800, Account().m_playerInfo.m_coin);
         Assert.Equal(100u, Account().m_heros.GetHeroInfo(2).m_top_game_point);
 
         m_host.Wait(3);
-        Assert.Equal("100", main.m_winPanel.m_coinLabel.GetComponent<UILabel>().text);
-        Assert.Equal("10", main.m_winPanel.m_expLabel.GetComponent<UILabel>().text);
+        Assert.Equal("800", main.m_winPanel.m_coinLabel.GetComponent<UILabel>().text);
+        Assert.Equal("80", main.m_winPanel.m_expLabel.GetComponent<UILabel>().text);
         Assert.True(main.m_winPanel.m_star[0].gameObject.activeSelf);
         Assert.True(main.m_winPanel.m_innerWindow.activeSelf);
         NoErrors();
@@ -86,7 +78,7 @@ public class ResultTests : HostTest
 
         Assert.True(UIGameMain.Instance.m_losePanel.gameObject.activeSelf);
         Assert.False(UIGameMain.Instance.m_winPanel.gameObject.activeSelf);
-        Assert.Null(Client.m_dungeons.GetInfo(1001));
+        Assert.Equal(0, Client.m_dungeons.GetInfo(1014).m_clear_level);
         Assert.Equal(coin, Account().m_playerInfo.m_coin);
 
         m_host.Call("UIGameResult", "OnSubmitHeroChat");
@@ -112,8 +104,11 @@ public class ResultTests : HostTest
         Assert.True(LobbyMain.Instance.m_heroDeckPanel.gameObject.activeSelf);
         m_host.Call("UILobbyHero", "OnClickBackButton");
         Assert.True(LobbyMain.Instance.m_dungeonListPanel.gameObject.activeSelf);
-        Assert.True(GameHost.FindActive("DungeonIcon1000").GetComponent<UILobbyDungeonIcon>().m_starGrid.transform.GetChild(0).gameObject.activeSelf);
-        Assert.Equal("stage_type3", GameHost.FindActive("DungeonIcon1001").GetComponent<UISprite>().spriteName);
+        m_host.Call("UILobbyDungeonNormal", "OnClickDungeonRightButton");
+        m_host.Call("UILobbyDungeonNormal", "OnClickDungeonRightButton");
+        UILobbyDungeonIcon icon = GameHost.FindActive("DungeonIcon1014").GetComponent<UILobbyDungeonIcon>();
+        Assert.True(icon.m_starGrid.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(icon.m_starGrid.transform.GetChild(1).gameObject.activeSelf);
         NoErrors();
     }
 

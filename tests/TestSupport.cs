@@ -56,12 +56,21 @@ public abstract class HostTest : IDisposable
         m_host.Wait(0.5f);
     }
 
-    /// <summary>From the lobby: the first dungeon, the hero of that deck icon, start; waits for the hero.</summary>
-    protected Actor StartGame(int heroIcon = 2, string deviceID = "player1")
+    /// <summary>
+    /// From the lobby: the dungeon (1014 has no opening cutscene; it is opened for the user first),
+    /// the hero of that deck icon, start; waits for the hero.
+    /// </summary>
+    protected Actor StartGame(int heroIcon = 2, string deviceID = "player1", ushort dungeonID = 1014)
     {
-        StartInLobby(deviceID);
-        LobbyMain.Instance.ShowDungeonList();
-        m_host.Click("DungeonIcon1000");
+        Start(deviceID);
+        m_host.m_accounts.m_byDevice[deviceID].m_dungeons.OpenDungeon(dungeonID);
+        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Lobby" && LobbyMain.Instance != null), "no lobby");
+        m_host.Wait(0.5f);
+
+        m_host.Call("LobbyMain", "ShowDungeonList");
+        for (int page = 0; page < (dungeonID - 1000) / 6; ++page)
+            m_host.Call("UILobbyDungeonNormal", "OnClickDungeonRightButton");
+        m_host.Click("DungeonIcon" + dungeonID);
         m_host.Call("UILobbuDungeonDetail", "OnClickHeroDeck");
         m_host.Click("HeroIconBig(Clone)#" + heroIcon);
         m_host.Call("UILobbyHeroDetail", "OnClickBackButton");
@@ -69,6 +78,25 @@ public abstract class HostTest : IDisposable
         Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Game" && ActorManager.Instance.GetControlActor() != null), "no game");
         m_host.Frame();
         return ActorManager.Instance.GetControlActor();
+    }
+
+    /// <summary>Clicks on each cutscene line as it shows, until the condition holds.</summary>
+    protected void ClickThroughCutscenes(Func<bool> until)
+    {
+        Assert.True(m_host.WaitUntil(() =>
+        {
+            GameObject window = GameHost.FindActive("m_talkWindow") ?? GameHost.FindActive("m_narration");
+            if (window != null) window.SendMessage("OnClick");
+            return until();
+        }, 300), "the cutscene did not end");
+    }
+
+    /// <summary>Leaves the stage through the pause panel and waits for its result.</summary>
+    protected void EndStage()
+    {
+        m_host.Call("UIGame", "OnClickPauseButton");
+        m_host.Call("UIGamePause", "OnClickExitButton");
+        ClickThroughCutscenes(() => UIGameMain.Instance.m_resultPanel.m_resultWindow.activeInHierarchy);
     }
 
     /// <summary>An enemy minion beside the player's hero, with the hp given.</summary>

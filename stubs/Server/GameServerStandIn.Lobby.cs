@@ -20,6 +20,71 @@ namespace StandIn
             m_handlers[PacketID.HERO_UPGRADE] = OnHeroUpgrade;
             m_handlers[PacketID.HERO_STAR_UPGRADE] = OnHeroStarUpgrade;
             m_handlers[PacketID.HERO_BUY] = OnHeroBuy;
+            m_handlers[PacketID.PVP_RECOMMEND_PLAYER] = OnPvPRecommendPlayer;
+            m_handlers[PacketID.PVP_START] = OnPvPStart;
+            m_handlers[PacketID.PVP_RESULT] = OnPvPResult;
+        }
+
+        public const uint m_winBattlePoint = 30;
+        public const uint m_loseBattlePoint = 20;
+
+        void OnPvPRecommendPlayer(Connection connection, Account account, ReceivePacket request)
+        {
+            SendPacket reply = Answer(request, NetErrorDefine.Success);
+            WritePvPInfo(reply, account);
+            Send(connection, reply);
+        }
+
+        /// <summary>An attack on another user, while the day's three fights last.</summary>
+        void OnPvPStart(Connection connection, Account account, ReceivePacket request)
+        {
+            uint pvpUserIndex = request.ReadUInt32();
+            Account opponent;
+
+            NetErrorDefine result = NetErrorDefine.Success;
+            if (m_accounts.m_byIndex.TryGetValue(pvpUserIndex, out opponent) == false || opponent == account)
+                result = NetErrorDefine.InvalidUserID;
+            else if (account.m_pvpPlayCount >= 3)
+                result = NetErrorDefine.NotEnoughHeart;
+            else
+            {
+                ++account.m_pvpPlayCount;
+                account.m_currentPvPUserIndex = pvpUserIndex;
+            }
+
+            SendPacket reply = Answer(request, result);
+            if (result == NetErrorDefine.Success)
+                reply.Write(pvpUserIndex);
+            Send(connection, reply);
+        }
+
+        /// <summary>
+        /// The attack's outcome: the winner takes 30 battle points, the loser gives up 20 (never
+        /// going below none). The answer carries the user's PvP standing as it now is.
+        /// </summary>
+        void OnPvPResult(Connection connection, Account account, ReceivePacket request)
+        {
+            uint pvpUserIndex = request.ReadUInt32();
+            bool win = request.ReadBoolean();
+            Account opponent;
+
+            if (pvpUserIndex != account.m_currentPvPUserIndex || m_accounts.m_byIndex.TryGetValue(pvpUserIndex, out opponent) == false)
+            {
+                Send(connection, Answer(request, NetErrorDefine.InvalidUserID));
+                return;
+            }
+
+            Account winner = win ? account : opponent;
+            Account loser = win ? opponent : account;
+            winner.m_battlePoint += m_winBattlePoint;
+            loser.m_battlePoint -= Math.Min(loser.m_battlePoint, m_loseBattlePoint);
+            account.m_currentPvPUserIndex = 0;
+
+            SendPacket reply = Answer(request, NetErrorDefine.Success);
+            reply.Write(pvpUserIndex);
+            reply.Write(win);
+            WritePvPInfo(reply, account);
+            Send(connection, reply);
         }
 
         SendPacket Answer(ReceivePacket request, NetErrorDefine result)

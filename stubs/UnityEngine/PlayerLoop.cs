@@ -443,6 +443,10 @@ namespace UnityEngine
             }
             coroutine.m_done = true;
             s_coroutines.Remove(coroutine);
+
+            // Whoever waited on this coroutine goes on at once, as in the engine.
+            foreach (Coroutine waiting in s_coroutines.Where(c => c.m_waitFor == (object)coroutine && Time.frameCount > c.m_waitFrame).ToList())
+                if (!waiting.m_done) Step(waiting);
         }
 
         static bool Ready(Coroutine coroutine)
@@ -459,6 +463,10 @@ namespace UnityEngine
             coroutine.m_stack.Clear();
             coroutine.m_done = true;
             s_coroutines.Remove(coroutine);
+
+            // Whoever waited on this coroutine goes on at once, as in the engine.
+            foreach (Coroutine waiting in s_coroutines.Where(c => c.m_waitFor == (object)coroutine && Time.frameCount > c.m_waitFrame).ToList())
+                if (!waiting.m_done) Step(waiting);
         }
 
         internal static void StopAllCoroutines(MonoBehaviour owner)
