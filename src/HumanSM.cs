@@ -8,7 +8,8 @@
  * - Skill spends the skill's mana and starts its cool time; the hit lands 0.3 s in, through the
  *   skill event when handled, else by firing the skill's missile if the hero has one.
  * - Death keeps the body m_remainDeathTime seconds, then removes the actor.
- * A hero's skills open with its growth grade: skill N needs grade N.
+ * A hero's skills open with its growth grade: skill N needs grade N. A hero with no mana casts for
+ * nothing.
  */
 using System;
 using UnityEngine;
@@ -75,6 +76,8 @@ public class HumanSM : StateMachine
             for (int i = 0; i < m_castSkill.Length; ++i)
             {
                 m_castSkill[i].m_enable = heroInfo.m_grade >= i;
+                if (m_actor.m_max_mp <= 0f)
+                    m_castSkill[i].m_mp = 0f;
             }
         }
     }

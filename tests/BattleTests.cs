@@ -141,4 +141,76 @@ public class BattleTests : EngineTest
         Assert.False(turret.m_buffsInfo.AddBuff(BuffsData.Type.Stun, hero));
         NoErrors();
     }
+
+    [Fact]
+    public void KatarinasBladeBouncesAndMarksAndHerLastSkillDetonatesTheMark()
+    {
+        Actor katarina = Spawn(0, 6, Vector3.zero);
+        Assert.IsType<KatarinaSM>(katarina.m_stateMachine);
+        Actor first = Spawn(1, 2, new Vector3(0, 0, 3));
+        Actor second = Spawn(1, 3, new Vector3(2, 0, 5));
+        katarina.GetHumanSM().SetTarget(first);
+
+        Assert.True(katarina.GetHumanSM().UseSkill(0));
+        Seconds(3);
+        Assert.True(first.m_hp.value < first.m_max_hp);
+        Assert.True(second.m_hp.value < second.m_max_hp);
+        Assert.True(first.m_buffsInfo.ContainBuff(GameServer.BuffsData.Type.KatarinaSkill0));
+
+        katarina.GetHumanSM().GetCastSkill(3).m_enable = true;
+        float hp = first.m_hp.value;
+        Assert.True(katarina.GetHumanSM().UseSkill(3));
+        Seconds(3);
+        Assert.False(first.m_buffsInfo.ContainBuff(GameServer.BuffsData.Type.KatarinaSkill0));
+        Assert.True(hp - first.m_hp.value > 50f);
+        NoErrors();
+    }
+
+    [Fact]
+    public void ZedsShadowStaysWhereHisSecondSkillLandsAndANewOneReplacesIt()
+    {
+        Actor zed = Spawn(0, 3, Vector3.zero);
+        Actor enemy = Spawn(1, 2, new Vector3(0, 0, 4));
+        zed.GetHumanSM().SetTarget(enemy);
+        zed.GetHumanSM().GetCastSkill(1).m_enable = true;
+
+        Assert.True(zed.GetHumanSM().UseSkill(0));
+        Seconds(2);
+        float expected = enemy.m_max_hp - (54.712f + 75f) * 100f / (100f + 13.3f);
+        Assert.InRange(enemy.m_hp.value, expected, expected + 2f);
+
+        Assert.True(zed.GetHumanSM().UseSkill(1));
+        Seconds(2);
+        Actor shadow = ActorManager.Instance.GetActorList().Last.Value;
+        Assert.Equal(Actor.ActorType.Missile, shadow.m_actorType);
+        Assert.True(shadow.IsLive());
+        Assert.True(zed.GetHumanSM().GetCastSkill(1).m_secondSkill);
+
+        zed.GetHumanSM().GetCastSkill(1).m_coolTime = 0;
+        Assert.True(zed.GetHumanSM().UseSkill(1));
+        Seconds(2);
+        Assert.True(shadow.IsDeath());
+        NoErrors();
+    }
+
+    [Fact]
+    public void MonsterChasesAHeroInSightThenGoesHomeAndHeals()
+    {
+        ActorManager.Instance.SpwanMonster(20000);
+        Actor monster = ActorManager.Instance.GetActorList().Last.Value;
+        Assert.NotNull(monster.GetComponent<MonsterAI>());
+        Actor hero = Spawn(0, 2, new Vector3(-7, 2, 12));
+
+        Seconds(6);
+        Assert.True(hero.m_hp.value < hero.m_max_hp);
+        Assert.True((monster.GetPosition() - new Vector3(-7, 2, 7)).magnitude > 1f);
+
+        hero.transform.position = new Vector3(-7, 2, 40);
+        float hp = monster.m_hp.value;
+        monster.OnDamage(hero.gameObject, 0, 0, 500);
+        Seconds(8);
+        Assert.True((monster.GetPosition() - new Vector3(-7, 2, 7)).magnitude < 1f);
+        Assert.True(monster.m_hp.value > hp - 500f);
+        NoErrors();
+    }
 }

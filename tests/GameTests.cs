@@ -197,4 +197,32 @@ public class GameTests : HostTest
         ClickThroughCutscenes(() => UIGameMain.Instance.m_resultPanel.gameObject.activeSelf);
         NoErrors();
     }
+
+    [Fact]
+    public void UnitBombAndCameraRespondToThePlayer()
+    {
+        Actor hero = StartGame();
+        m_host.Click("UnitButton");
+        Assert.True(GameObject.Find("UnitButton").transform.Find("Background").gameObject.activeSelf);
+        Assert.True(GameObject.Find("UnitButton").transform.Find("Foreground").GetComponent<UISprite>().fillAmount < 1f);
+        m_host.Wait(1.2f);
+        Assert.False(GameObject.Find("UnitButton").transform.Find("Background").gameObject.activeSelf);
+
+        m_host.Click("UnitChangeButton");
+        Assert.Equal("P2", GameHost.FindActive("m_UnitGridLabel").GetComponent<UILabel>().text);
+
+        m_host.Click("BombButton");
+        float bombTime = hero.m_gamePlayerInfo.m_lastBombTime;
+        Assert.True(bombTime > 0f);
+        m_host.Click("BombButton");
+        Assert.Equal(bombTime, hero.m_gamePlayerInfo.m_lastBombTime);
+
+        CameraShake shake = GameObject.Find("Main Camera").GetComponent<CameraShake>();
+        Assert.False(shake.enabled);
+        hero.OnDamage(null, 10, 0, 0);
+        Assert.True(shake.enabled);
+        m_host.Wait(0.5f);
+        Assert.False(shake.enabled);
+        NoErrors();
+    }
 }
