@@ -7,7 +7,10 @@ public class LobbyTests : HostTest
     [Fact]
     public void StartLogsInAndTheLobbyShowsTheUsersData()
     {
-        StartInLobby();
+        Start();
+        Assert.True(m_host.WaitUntil(() => GameHost.FindActive("LoadingIndicator(Clone)") != null), "no loading indicator");
+        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Lobby" && LobbyMain.Instance != null));
+        m_host.Wait(0.5f);
 
         Assert.Equal("모험가", Text("NickNameLabel"));
         Assert.Equal("50000/0$", Text("MoneyLabel"));
@@ -71,6 +74,8 @@ public class LobbyTests : HostTest
             Assert.True(m_host.WaitUntil(() => Object.FindObjectOfType<UIMessageBox>() != null));
             UIMessageBox box = Object.FindObjectOfType<UIMessageBox>();
             Assert.Equal("find hack. shutdown game.", box.m_messageLabel.text);
+            Assert.False(Client.IsActive());
+            NoErrors();
             box.OnClickOKButton();
             Assert.True(Application.isQuitting);
         }

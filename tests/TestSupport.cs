@@ -10,6 +10,8 @@ public abstract class EngineTest : IDisposable
 {
     protected EngineTest()
     {
+        // Whatever connects goes to this machine, never to the addresses the code names.
+        VallaDor.NetClient.m_connectAddress = System.Net.IPAddress.Loopback;
         PlayerLoop.Reset();
         UnityEngine.Random.InitState(1);
     }

@@ -292,8 +292,8 @@ namespace VallaDor
                 while (m_receivePacketList.Count > 0)
                 {
                     ReceivePacket receivePacket = m_receivePacketList.First.Value;
-                    ProcessPacket(receivePacket);
                     m_receivePacketList.RemoveFirst();
+                    ProcessPacket(receivePacket);
                     receivePacket.Release();
                 }
 
