@@ -63,4 +63,19 @@ public class CutsceneTests : HostTest
         Assert.Equal("bgm_battle", SoundManager.Instance.m_bgmName);
         NoErrors();
     }
+
+    [Fact]
+    public void TheBeginnersPrologueTellsItsStoryOverABlackScreen()
+    {
+        StartGame(1, "player4", 1000);
+        Assert.True(m_host.WaitUntil(() => GameHost.FindActive("m_narration") != null));
+        Assert.Equal("nimbleforge presents", GameHost.FindActive("m_narration").GetComponent<TheaterNarrationBehaviour>().m_textLabel.text);
+        Assert.True(GameObject.Find("Main Camera").GetComponent<PostEffectScreenFade>().enabled);
+        Assert.False(UIGameMain.Instance.m_gamePanel.gameObject.activeSelf);
+
+        ClickThroughCutscenes(() => TalkLine() != null);
+        Assert.StartsWith("(머리에 흐르는 피를 닦으며)", TalkLine());
+        Assert.False(GameObject.Find("Main Camera").GetComponent<PostEffectScreenFade>().enabled);
+        NoErrors();
+    }
 }

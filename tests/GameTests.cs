@@ -28,7 +28,7 @@ public class GameTests : HostTest
     public void TheGameSceneIsReachedThroughTheLoadingScene()
     {
         StartInLobby();
-        Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1000));
+        Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1001));
         Client.SetSelectHeroInfo(Client.m_heros.GetHeroInfo(2));
         Client.SetCurrentGameType(GameManager.GameType.Dungeon);
         LobbyMain.Instance.ShowHeroDeck();
@@ -39,19 +39,25 @@ public class GameTests : HostTest
     }
 
     [Fact]
-    public void StartIsRefusedWithoutFood()
+    public void StartIsRefusedWithoutFoodAndForAPlayedOnceOnlyDungeon()
     {
         StartInLobby();
         Account().m_playerInfo.SetFood(4);
-        LobbyMain.Instance.ShowDungeonList();
-        m_host.Click("DungeonIcon1000");
-        m_host.Call("UILobbuDungeonDetail", "OnClickHeroDeck");
-        m_host.Click("HeroIconBig(Clone)#2");
-        m_host.Call("UILobbyHeroDetail", "OnClickBackButton");
+        Client.SetSelectHeroInfo(Client.m_heros.GetHeroInfo(2));
+        LobbyMain.Instance.ShowHeroDeck();
+
+        Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1001));
         m_host.Call("UILobbyHero", "OnClickStartButton");
         m_host.Wait(3);
         Assert.Equal("Lobby", PlayerLoop.LoadedScene);
         Assert.Equal(4u, Account().m_playerInfo.m_food);
+
+        Account().m_playerInfo.SetFood(100);
+        Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1000));
+        m_host.Call("UILobbyHero", "OnClickStartButton");
+        m_host.Wait(3);
+        Assert.Equal("Lobby", PlayerLoop.LoadedScene);
+        Assert.Equal(100u, Account().m_playerInfo.m_food);
     }
 
     [Fact]

@@ -21,17 +21,21 @@ public class LobbyJobTests : HostTest
         StartInLobby();
         m_host.Call("LobbyMain", "ShowDungeonList");
 
-        Assert.Equal("stage_type2", GameHost.FindActive("DungeonIcon1000").GetComponent<UISprite>().spriteName);
-        Assert.Equal("stage_type3_locked", GameHost.FindActive("DungeonIcon1001").GetComponent<UISprite>().spriteName);
-        m_host.Click("DungeonIcon1001");
+        UILobbyDungeonIcon cleared = GameHost.FindActive("DungeonIcon1000").GetComponent<UILobbyDungeonIcon>();
+        Assert.True(cleared.m_starGrid.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(cleared.m_starGrid.transform.GetChild(1).gameObject.activeSelf);
+        Assert.Equal("stage_type3", GameHost.FindActive("DungeonIcon1001").GetComponent<UISprite>().spriteName);
+        Assert.True(GameHost.FindActive("DungeonIcon1001").GetComponent<UILobbyDungeonIcon>().m_light.gameObject.activeSelf);
+        Assert.Equal("stage_type1_locked", GameHost.FindActive("DungeonIcon1002").GetComponent<UISprite>().spriteName);
+        m_host.Click("DungeonIcon1002");
         Assert.False(LobbyMain.Instance.m_dungeonDetailPanel.gameObject.activeSelf);
 
-        m_host.Click("DungeonIcon1000");
+        m_host.Click("DungeonIcon1001");
         UILobbuDungeonDetail detail = LobbyMain.Instance.m_dungeonDetailPanel;
-        Assert.Equal("최후의 결전", detail.m_title.text);
+        Assert.Equal("시련의 평원", detail.m_title.text);
         Assert.Equal("5", detail.m_food.text);
         Assert.Equal(3, detail.m_itemGrid.transform.childCount);
-        Assert.Equal(1000, Client.m_selectedDungeonInfo.m_dungeonData.m_id);
+        Assert.Equal(1001, Client.m_selectedDungeonInfo.m_dungeonData.m_id);
 
         m_host.Call("UILobbuDungeonDetail", "OnClickHeroDeck");
         Assert.Equal(GameManager.GameType.Dungeon, Client.m_currentGameType);

@@ -1,8 +1,8 @@
 /*
  * The stand-in servers' shared, in-memory user store: the accounts (by device id), the auth codes
  * the login server issued, and each user's game data, kept in the GameServer data classes. A few
- * users are there from the start, so that the PvP lobby has opponents; "blocked" is a blocked
- * account.
+ * users are there from the start, so that the PvP lobby has opponents; all but the beginner
+ * ("player4") have played the prologue, and "blocked" is a blocked account.
  */
 using System;
 using System.Collections.Generic;
@@ -47,11 +47,12 @@ namespace StandIn
             Add("player1", "모험가", 50000, new ushort[] { 1, 2, 4 });
             Add("player2", "라이벌", 30000, new ushort[] { 3, 6 });
             Add("player3", "고수", 80000, new ushort[] { 2, 5 });
-            Add("player4", "초보", 1000, new ushort[] { 6 });
+            Add("player4", "초보", 1000, new ushort[] { 6 }, false);
             Add("blocked", "정지된유저", 0, new ushort[] { 1 }).m_blocked = true;
         }
 
-        public Account Add(string deviceID, string nickname, long coin, ushort[] heroIDs)
+        /// <summary>A user who has played the prologue (dungeon 1000) has the next dungeon open.</summary>
+        public Account Add(string deviceID, string nickname, long coin, ushort[] heroIDs, bool prologueDone = true)
         {
             Account account = new Account { m_deviceID = deviceID, m_userIndex = (uint)(m_byIndex.Count + 1) };
             account.m_playerInfo.SetUserIndex(account.m_userIndex);
@@ -69,6 +70,11 @@ namespace StandIn
             account.m_items.Insert(1, 1);
             account.m_items.Insert(2, 1);
             account.m_dungeons.OpenDungeon(1000);
+            if (prologueDone)
+            {
+                account.m_dungeons.GetInfo(1000).SetClearLevel(1);
+                account.m_dungeons.OpenNextDungeon(1000);
+            }
 
             m_byDevice.Add(deviceID, account);
             m_byIndex.Add(account.m_userIndex, account);
