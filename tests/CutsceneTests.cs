@@ -76,6 +76,13 @@ public class CutsceneTests : HostTest
         ClickThroughCutscenes(() => TalkLine() != null);
         Assert.StartsWith("(머리에 흐르는 피를 닦으며)", TalkLine());
         Assert.False(GameObject.Find("Main Camera").GetComponent<PostEffectScreenFade>().enabled);
+
+        // Played through, the prologue opens the next dungeon, whatever the score.
+        ClickThroughCutscenes(() => TalkLine() == null);
+        ActorManager.Instance.GetControlActor().OnDamage(null, 0, 0, 10000);
+        ClickThroughCutscenes(() => UIGameMain.Instance.m_winPanel.gameObject.activeSelf);
+        Assert.NotNull(Client.m_dungeons.GetInfo(1001));
+        Assert.Equal(1, m_host.m_accounts.m_byDevice["player4"].m_dungeons.GetInfo(1000).m_clear_level);
         NoErrors();
     }
 }

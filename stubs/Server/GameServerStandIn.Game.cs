@@ -49,10 +49,14 @@ namespace StandIn
             Send(connection, reply);
         }
 
-        /// <summary>Stars for a game's points: one from 100, two from 500, three from 1000; none below.</summary>
-        public static byte GetClearLevel(uint gamePoint)
+        /// <summary>
+        /// Stars for a game's points: one from 100, two from 500, three from 1000; none below,
+        /// except in a dungeon played once (the prologue), which playing it through clears.
+        /// </summary>
+        public static byte GetClearLevel(DungeonData dungeon, uint gamePoint)
         {
-            return (byte)(gamePoint >= 1000 ? 3 : gamePoint >= 500 ? 2 : gamePoint >= 100 ? 1 : 0);
+            byte stars = (byte)(gamePoint >= 1000 ? 3 : gamePoint >= 500 ? 2 : gamePoint >= 100 ? 1 : 0);
+            return dungeon.m_type == DungeonData.Type.Once ? Math.Max((byte)1, stars) : stars;
         }
 
         /// <summary>A hero's rank: 1 for the highest top game point among the users who have it.</summary>
@@ -98,7 +102,7 @@ namespace StandIn
             {
                 DungeonData data = dungeon.m_dungeonData;
                 dungeonResult.m_dungeonID = data.m_id;
-                dungeonResult.m_clearLevel = GetClearLevel(gamePoint);
+                dungeonResult.m_clearLevel = GetClearLevel(data, gamePoint);
                 if (dungeonResult.m_clearLevel > 0)
                 {
                     dungeonResult.m_exp = data.m_exp;
