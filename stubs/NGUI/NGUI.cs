@@ -50,7 +50,6 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-    public Texture mainTexture;
 }
 
 public class UIPanel : UIRect

@@ -1,12 +1,11 @@
 /*
  * Stand-in for the rest of the engine that src/ calls: the simulated clock (Time), the console log
- * (Debug), Application, Screen, SystemInfo, Input (no keys), PlayerPrefs (in memory), Resources (blank placeholders named
+ * (Debug), Application, Screen, SystemInfo, Input (no keys), Resources (blank placeholders named
  * by their path), the attributes, and the components that have nothing to draw or play here
  * (Camera, Renderer, Material, Animator, AudioSource, ...). NavMeshAgent plans the straight path to
  * a destination; whoever moves the object walks it.
  */
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -58,7 +57,6 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Korean;
         public static bool isQuitting { get; private set; }
         public static string lastOpenedURL { get; private set; }
-        public static string loadedLevelName { get { return PlayerLoop.LoadedScene; } }
 
         public static void Quit()
         {
@@ -110,19 +108,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return false; }
     }
 
-    public static class PlayerPrefs
-    {
-        static Dictionary<string, object> s_values = new Dictionary<string, object>();
-
-        public static bool HasKey(string key) { return s_values.ContainsKey(key); }
-        public static void DeleteAll() { s_values.Clear(); }
-        public static void Save() { }
-        public static int GetInt(string key, int defaultValue = 0) { object v; return s_values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
-        public static void SetInt(string key, int value) { s_values[key] = value; }
-        public static string GetString(string key, string defaultValue = "") { object v; return s_values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
-        public static void SetString(string key, string value) { s_values[key] = value; }
-    }
-
     public static class Resources
     {
         public static Object Load(string path) { return PlayerLoop.Load(path); }
@@ -161,11 +146,7 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    public class Texture : Object
-    {
-    }
-
-    public class RenderTexture : Texture
+    public class RenderTexture : Object
     {
     }
 
@@ -188,15 +169,13 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Animator : Behaviour
     {
-        public string currentState { get; private set; }
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { currentState = stateName; }
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
     }
 
     public sealed class NavMeshPath

@@ -102,8 +102,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
         public void SetActive(bool value)
@@ -173,7 +171,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.transform; } }
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
@@ -204,8 +201,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_enabled && m_gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -217,7 +212,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutine(routine); }
         public void StopAllCoroutines() { PlayerLoop.StopAllCoroutines(this); }
         public void Invoke(string methodName, float time) { PlayerLoop.Invoke(this, methodName, time); }
-        public void CancelInvoke() { PlayerLoop.CancelInvoke(this); }
         public static void print(object message) { Debug.Log(message); }
     }
 }

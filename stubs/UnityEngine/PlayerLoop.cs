@@ -64,7 +64,6 @@ namespace UnityEngine
             Errors.Clear();
             Time.Reset();
             Application.Reset();
-            PlayerPrefs.DeleteAll();
         }
 
         internal static void Register(GameObject go) { s_objects.Add(go); }
@@ -375,7 +374,6 @@ namespace UnityEngine
             GameObject go = new GameObject(source.name, false);
             go.m_placeholder = source.m_placeholder;
             go.m_activeSelf = source.m_activeSelf;
-            go.tag = source.tag;
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
             go.transform.localScale = source.transform.localScale;
@@ -479,7 +477,6 @@ namespace UnityEngine
             s_invokes.Add(new KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>(owner, new KeyValuePair<string, float>(method, Time.time + delay)));
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner) { s_invokes.RemoveAll(i => i.Key == (object)owner); }
 
         //
         // the frame

@@ -84,8 +84,6 @@ namespace UnityEngine
             set { localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value); }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 forward
         {
@@ -93,8 +91,6 @@ namespace UnityEngine
             set { rotation = Quaternion.LookRotation(value); }
         }
 
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -107,13 +103,5 @@ namespace UnityEngine
             Vector3 local = Quaternion.Inverse(rotation) * (point - position);
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 direction = worldPosition - position;
-            if (direction.sqrMagnitude > 0) rotation = Quaternion.LookRotation(direction);
-        }
-
-        public void Translate(Vector3 translation) { position += translation; }
     }
 }
