@@ -23,6 +23,7 @@ public class GameHost : IDisposable
     public Accounts m_accounts = new Accounts();
     public LoginServerStandIn m_loginServer;
     public GameServerStandIn m_gameServer;
+    NetworkManager m_network;
 
     public GameHost(string deviceID)
     {
@@ -65,7 +66,9 @@ public class GameHost : IDisposable
         m_loginServer.Poll();
         m_gameServer.Poll();
 
-        NetworkManager network = UnityEngine.Object.FindObjectOfType<NetworkManager>();
+        if (m_network == null)
+            m_network = UnityEngine.Object.FindObjectOfType<NetworkManager>();
+        NetworkManager network = m_network;
         bool connecting = network != null && (network.m_loginNetClient.m_state == LoginNetClient.State.CONNECTING
             || network.m_gameNetClient.m_state == GameNetClient.State.CONNECTING || network.m_gameNetClient.m_state == GameNetClient.State.GETINFO);
         Thread.Sleep(connecting || sent != m_loginServer.m_sentCount + m_gameServer.m_sentCount ? 5 : 1);
