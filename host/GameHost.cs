@@ -37,6 +37,8 @@ public class GameHost : IDisposable
         m_loginServer = new LoginServerStandIn(m_accounts);
         m_gameServer = new GameServerStandIn(m_accounts);
         VallaDor.NetClient.m_connectAddress = IPAddress.Loopback;
+        VallaDor.NetClient.m_connectPorts[LoginServerStandIn.m_port] = m_loginServer.m_listenPort;
+        VallaDor.NetClient.m_connectPorts[GameServerStandIn.m_port] = m_gameServer.m_listenPort;
         SystemInfo.deviceUniqueIdentifier = deviceID;
         GameScenes.Register();
         PlayerLoop.LoadSceneNow(GameScenes.m_firstScene);

@@ -63,6 +63,11 @@ namespace VallaDor
         /// </summary>
         public static IPAddress m_connectAddress = null;
 
+        /// <summary>
+        /// Ports Connect goes to instead of the ones it is given, by the port it is given.
+        /// </summary>
+        public static Dictionary<int, int> m_connectPorts = new Dictionary<int, int>();
+
         public bool Connect(IPEndPoint ipEndPoint)
         {
             if (m_isTryConnect == true)
@@ -78,7 +83,10 @@ namespace VallaDor
             m_isTryConnect = true;
             m_auth = false;
 
-            m_serverIP = m_connectAddress != null ? new IPEndPoint(m_connectAddress, ipEndPoint.Port) : ipEndPoint;
+            int port;
+            if (m_connectPorts.TryGetValue(ipEndPoint.Port, out port) == false)
+                port = ipEndPoint.Port;
+            m_serverIP = m_connectAddress != null ? new IPEndPoint(m_connectAddress, port) : new IPEndPoint(ipEndPoint.Address, port);
 
             // create socket
             m_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);

@@ -15,6 +15,7 @@ namespace StandIn
 {
     public partial class GameServerStandIn : ServerBase
     {
+        /// <summary>The port the code connects to.</summary>
         public const int m_port = 41001;
 
         /// <summary>The catalogue as the server has it, apart from the one the client reads into.</summary>
@@ -29,7 +30,7 @@ namespace StandIn
         ServerData m_catalogue = new Catalogue();
         Dictionary<ushort, Action<Connection, Account, ReceivePacket>> m_handlers = new Dictionary<ushort, Action<Connection, Account, ReceivePacket>>();
 
-        public GameServerStandIn(Accounts accounts, int port = m_port) : base(port)
+        public GameServerStandIn(Accounts accounts)
         {
             m_accounts = accounts;
 

@@ -10,10 +10,11 @@ namespace StandIn
 {
     public class LoginServerStandIn : ServerBase
     {
+        /// <summary>The port the code connects to.</summary>
         public const int m_port = 41000;
         Accounts m_accounts;
 
-        public LoginServerStandIn(Accounts accounts, int port = m_port) : base(port)
+        public LoginServerStandIn(Accounts accounts)
         {
             m_accounts = accounts;
         }

@@ -1,6 +1,6 @@
 /*
  * Stand-in server plumbing shared by the login and game server stand-ins: a TCP listener on
- * 127.0.0.1 that whoever hosts it polls (Poll), so requests are answered on the host's own thread.
+ * 127.0.0.1, on a port the system picks, that whoever hosts it polls (Poll), so requests are answered on the host's own thread.
  * It frames packets exactly as VallaDor's NetClient does (size, id, hash, unique, encrypted body),
  * answers the engine handshake (Auth) and hands every other packet to the server. A reply carries
  * the unique of the request it answers, so the client's waiting handler gets it.
@@ -30,10 +30,12 @@ namespace StandIn
         /// <summary>How many packets the server has sent.</summary>
         public int m_sentCount { get; private set; }
 
-        protected ServerBase(int port)
+        /// <summary>The port the system gave the listener, so each run has its own server.</summary>
+        public int m_listenPort { get { return ((IPEndPoint)m_listener.LocalEndpoint).Port; } }
+
+        protected ServerBase()
         {
-            m_listener = new TcpListener(IPAddress.Loopback, port);
-            m_listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            m_listener = new TcpListener(IPAddress.Loopback, 0);
             m_listener.Start();
         }
 
