@@ -41,7 +41,6 @@ public static class GameScenes
         Add("Lobby", SetUpLobby,
             Root("UI Root", typeof(UIRoot), typeof(LobbyMain)),
             Root("NickNameLabel", typeof(UILabel), typeof(NickNameLabel)),
-            Root("MoneyLabel", typeof(UILabel), typeof(MoneyLabel)),
             Root("ProfilePicture", typeof(UITexture), typeof(ProfilePicture)),
             Root("QuickMatchButton", typeof(QuickMatchButton)));
 
@@ -58,13 +57,16 @@ public static class GameScenes
             Root("AttackButton", typeof(UIGameAttackButton)),
             Root("BombButton", typeof(BombButton)),
             Root("MoneyUpgradeButton", typeof(MoneyUpgradeButton)),
+            Root("MoneyLabel", typeof(UILabel), typeof(MoneyLabel)),
             Root("UnitButton", typeof(UnitButton)),
             Root("UnitChangeButton", typeof(UnitChangeButton)),
             Root("TowerHPProgressBar", typeof(UISlider), typeof(TowerHPProgressBar)),
             Root("Turret", typeof(Actor)),
             Root("EnemyTurret", typeof(Actor)),
             Root("Castle", typeof(Actor)),
-            Root("EnemyCastle", typeof(Actor)));
+            Root("EnemyCastle", typeof(Actor)),
+            Root("LizardElder", typeof(Actor), typeof(NavMeshAgent)),
+            Root("AncientGolem", typeof(Actor), typeof(NavMeshAgent)));
     }
 
     static void SetUpLoading()
@@ -117,6 +119,9 @@ public static class GameScenes
         Place("EnemyTurret", 30000, TeamType.TeamTwo, new Vector3(10, 2, 10));
         Place("Castle", 30001, TeamType.TeamOne, new Vector3(-30, 4, -30));
         Place("EnemyCastle", 30001, TeamType.TeamTwo, new Vector3(30, 4, 30));
+        // The jungle monsters wait on either side of the lane.
+        Place("LizardElder", 20000, TeamType.Neutral, new Vector3(-5, 2, 25));
+        Place("AncientGolem", 20001, TeamType.Neutral, new Vector3(25, 2, -5));
         GameObject.Find("TowerHPProgressBar").GetComponent<TowerHPProgressBar>().m_castle = GameObject.Find("EnemyTurret");
     }
 

@@ -8,7 +8,7 @@
  * dies and pays its killer: money, game points and experience, by kind. The stage's figures are
  * counted on the player's hero: points, minions last hit, attack damage dealt and kiting. The
  * camera shakes when the player's hero is hit. An actor placed in a scene (m_heroID) sets itself up
- * where it stands.
+ * where it stands. Every actor but a missile gets an HP bar when it enters the stage.
  */
 using System;
 using GameServer;
@@ -238,6 +238,12 @@ public class Actor : MonoBehaviour
         transform.position = pos;
         m_stateMachine.SetState(StateMachine.State.Idle);
         ActorManager.Instance.RegisterActor(this);
+
+        if (m_actorType != ActorType.Missile)
+        {
+            GameObject hud = (GameObject)Instantiate(Resources.Load("UI/HudHP"));
+            hud.GetComponent<UIHudHP>().SetTarget(this);
+        }
     }
 
     public HeroInfo GetHeroInfo()

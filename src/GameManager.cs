@@ -77,7 +77,6 @@ public class GameManager : MonoBehaviour
     // 던전의 연출은 고른 던전의 1 스테이지 것을 쓴다. 던전이 아니면 0 이라 연출이 없다.
     private ushort m_dungeonID = 0;
     private const byte m_stage = 1;
-    private StageBase m_pvpStage = null;
 
     private void Awake()
     {
@@ -115,11 +114,6 @@ public class GameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (m_pvpStage != null)
-        {
-            m_pvpStage.Update();
-        }
-
         if (m_state == State.Battle)
         {
             m_elapsedTime.value += Time.deltaTime;
@@ -237,11 +231,6 @@ public class GameManager : MonoBehaviour
         TheaterManager.Instance.BeginDungeon(m_dungeonID, m_stage, TheaterActionDungeon.PlayTiming.Begin);
 
         m_state = State.Battle;
-        if (m_gameType == GameType.PvPOffence)
-        {
-            m_pvpStage = new StagePvP();
-            m_pvpStage.Init();
-        }
 
         GameServer.HeroInfo heroInfo = null;
         if (m_testMode)
@@ -282,7 +271,7 @@ public class GameManager : MonoBehaviour
 
         if (m_gameType == GameType.PvPOffence)
         {
-            NetworkManager.Instance.m_gameNetClient.RequestPvPResult(ActorManager.Instance.GetControlActor().IsLive());
+            NetworkManager.Instance.m_gameNetClient.RequestPvPResult(m_elapsedTime.value >= m_gameEndTime && ActorManager.Instance.GetControlActor().IsLive());
         }
         else
         {

@@ -309,8 +309,9 @@ public class HumanSM : StateMachine
         else if (IsInAttackRange(m_target))
         {
             m_chaseTarget = false;
-            SetState(State.Idle);
             Attack(false);
+            if (m_state == State.Run)
+                SetState(State.Idle);
         }
         else
         {

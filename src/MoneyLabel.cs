@@ -1,6 +1,6 @@
 /*
- * Writes the player's coins as a point/max text ending in a dollar sign to the UILabel, only when
- * it differs from the last text written.
+ * Writes the controlled hero's battle income as a point/max text ending in a dollar sign to the
+ * UILabel, only when it differs from the last text written.
  */
 using UnityEngine;
 
@@ -17,8 +17,12 @@ public class MoneyLabel : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		int point = (int)NetworkManager.Instance.m_gameNetClient.m_playerInfo.m_coin;
-		int maxPoint = 0;
+		Actor actor = ActorManager.Instance.GetControlActor();
+		if (actor == null)
+			return;
+
+		int point = (int)actor.m_gamePlayerInfo.m_money;
+		int maxPoint = (int)actor.m_gamePlayerInfo.m_maxMoney;
 
 		string text = point + "/" + maxPoint + "$";
 		if (text != m_prevText)

@@ -1,7 +1,7 @@
 /*
  * The battle HUD. Each frame it shows the player's hero: level, hp, mana, the money its last hits
- * earned, its income against the income's cap, and game points; and the clock. Its buttons attack (the hero takes the best target in sight if it has none, and
- * runs to it), cast a skill, pause the game and open the item shop.
+ * earned and game points; and the clock. Its buttons attack (the hero takes the best target in
+ * sight if it has none, and runs to it), cast a skill, pause the game and open the item shop.
  */
 using UnityEngine;
 
@@ -10,7 +10,6 @@ public class UIGame : MonoBehaviour
     public UILabel m_levelLabel;
     public UILabel m_hpLabel;
     public UILabel m_moneyLabel;
-    public UILabel m_incomeLabel;
     public UILabel m_pointLabel;
     public UILabel m_timeLabel;
     public UIGamePause m_pausePanel;
@@ -29,7 +28,6 @@ public class UIGame : MonoBehaviour
         m_levelLabel.text = string.Format("Lv.{0}", actor.m_level.value);
         m_hpLabel.text = string.Format("{0}/{1} ({2}/{3})", (int)actor.m_hp.value, actor.m_max_hp, (int)actor.m_mp, (int)actor.m_max_mp);
         m_moneyLabel.text = string.Format("{0}$", actor.m_money.value);
-        m_incomeLabel.text = string.Format("{0}/{1}$", (int)actor.m_gamePlayerInfo.m_money, (int)actor.m_gamePlayerInfo.m_maxMoney);
         m_pointLabel.text = actor.m_game_point.value.ToString();
 
         int seconds = (int)GameManager.Instance.m_elapsedTime.value;

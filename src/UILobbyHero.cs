@@ -1,7 +1,7 @@
 /*
  * Hero list panel. Clicking an icon that holds hero info selects that hero and opens its detail,
  * and disabling destroys every icon in the grid. Start begins a dungeon or a PvP attack, whichever
- * the deck was opened for, with the selected hero. Refresh redraws each icon from its own stored
+ * the deck was opened for, with the selected hero; with none selected it does nothing. Refresh redraws each icon from its own stored
  * data.
  */
 using UnityEngine;
@@ -55,6 +55,11 @@ public class UILobbyHero : MonoBehaviour
     public void OnClickStartButton()
     {
         GameNetClient client = NetworkManager.Instance.m_gameNetClient;
+        if (client.m_selectedHeroInfo == null)
+        {
+            return;
+        }
+
         switch (client.m_currentGameType)
         {
             case GameManager.GameType.Dungeon:

@@ -110,6 +110,7 @@ public class BattleTests : EngineTest
         Seconds(3);
         Assert.True(minion.m_hp.value < 455f);
         Assert.True((minion.GetPosition() - hero.GetPosition()).magnitude < 6f);
+        Assert.Equal(1u, hero.m_kiting.value);
         NoErrors();
     }
 

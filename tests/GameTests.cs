@@ -19,6 +19,8 @@ public class GameTests : HostTest
 
         m_host.Wait(1.5f);
         Assert.Contains("m_gamePanel/m_hpLabel: 359/359", m_host.Screen());
+        Assert.Equal(2, Object.FindObjectsOfType<MonsterAI>().Length);
+        Assert.Contains(Object.FindObjectsOfType<UIHudHP>(), hud => hud.m_targetActor == hero);
         Assert.Contains("롤 막타의 신에 오신 것을 환영합니다.", m_host.Screen());
         Assert.Equal(1, SceneManager.Instance.m_gamePlayCount);
         NoErrors();
@@ -39,14 +41,18 @@ public class GameTests : HostTest
     }
 
     [Fact]
-    public void StartIsRefusedWithoutFoodAndForAPlayedOnceOnlyDungeon()
+    public void StartNeedsAHeroAndIsRefusedWithoutFoodAndForAPlayedOnceOnlyDungeon()
     {
         StartInLobby();
+        LobbyMain.Instance.ShowHeroDeck();
+        Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1001));
+        m_host.Call("UILobbyHero", "OnClickStartButton");
+        m_host.Wait(3);
+        Assert.Equal("Lobby", PlayerLoop.LoadedScene);
+        Assert.Equal(100u, Account().m_playerInfo.m_food);
+
         Account().m_playerInfo.SetFood(4);
         Client.SetSelectHeroInfo(Client.m_heros.GetHeroInfo(2));
-        LobbyMain.Instance.ShowHeroDeck();
-
-        Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1001));
         m_host.Call("UILobbyHero", "OnClickStartButton");
         m_host.Wait(3);
         Assert.Equal("Lobby", PlayerLoop.LoadedScene);
@@ -121,7 +127,7 @@ public class GameTests : HostTest
         Actor hero = StartGame();
         m_host.Wait(12);
         Assert.Equal(300f, hero.m_gamePlayerInfo.m_money);
-        Assert.Contains("m_gamePanel/m_incomeLabel: 300/300$", m_host.Screen());
+        Assert.Contains("MoneyLabel: 300/300$", m_host.Screen());
 
         m_host.Click("MoneyUpgradeButton");
         Assert.Equal(2, hero.m_gamePlayerInfo.m_moneyLevel);

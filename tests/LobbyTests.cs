@@ -13,7 +13,7 @@ public class LobbyTests : HostTest
         m_host.Wait(0.5f);
 
         Assert.Equal("모험가", Text("NickNameLabel"));
-        Assert.Equal("50000/0$", Text("MoneyLabel"));
+        Assert.Equal(50000, Client.m_playerInfo.m_coin);
         Assert.Equal(3, Client.m_heros.m_heroList.Count);
         Assert.NotNull(Client.m_dungeons.GetInfo(1000));
         Assert.Equal(NetworkManager.Instance.m_loginNetClient.m_userIndex, NetworkManager.Instance.m_userIndex);

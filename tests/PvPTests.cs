@@ -57,7 +57,7 @@ public class PvPTests : HostTest
     }
 
     [Fact]
-    public void WinningAnAttackRaisesTheRecordAndLowersTheOpponents()
+    public void AnAttackLivedToTheClockIsWonRaisesTheRecordAndLowersTheOpponents()
     {
         StartInLobby();
         ShowPvP();
@@ -65,8 +65,7 @@ public class PvPTests : HostTest
         AttackFirstOpponent();
         Assert.Equal(GameManager.GameType.PvPOffence, GameManager.Instance.m_gameType);
 
-        m_host.Call("UIGame", "OnClickPauseButton");
-        m_host.Call("UIGamePause", "OnClickExitButton");
+        GameManager.Instance.m_elapsedTime.value = 939.9f;
         Assert.True(m_host.WaitUntil(() => UIGameMain.Instance.m_pvpWinPanel.gameObject.activeSelf));
         Assert.Equal(1130u, Client.m_pvpInfo.m_battlePoint);
         Assert.Equal(1130u, Account().m_battlePoint);
@@ -81,12 +80,13 @@ public class PvPTests : HostTest
     }
 
     [Fact]
-    public void LosingAnAttackCostsBattlePoints()
+    public void AnAttackGivenUpIsLostAndCostsBattlePoints()
     {
         StartInLobby();
         ShowPvP();
-        Actor hero = AttackFirstOpponent();
-        hero.OnDamage(null, 0, 0, 10000);
+        AttackFirstOpponent();
+        m_host.Call("UIGame", "OnClickPauseButton");
+        m_host.Call("UIGamePause", "OnClickExitButton");
 
         ClickThroughCutscenes(() => UIGameMain.Instance.m_pvpLosePanel.gameObject.activeSelf);
         Assert.Equal(1080u, Account().m_battlePoint);

@@ -113,7 +113,7 @@ public class ResultTests : HostTest
     }
 
     [Fact]
-    public void EveryFifthRetryGoesThroughTheAdWhichHasNoneAndPlayGoesOn()
+    public void EveryFifthRetryGoesThroughTheAdWhichHasNoneAndTheRetriedGameIsJudged()
     {
         StartGame();
         EndStage();
@@ -125,6 +125,7 @@ public class ResultTests : HostTest
         Assert.Equal(6, SceneManager.Instance.m_gamePlayCount);
 
         EndStage();
+        Assert.True(UIGameMain.Instance.m_losePanel.gameObject.activeSelf);
         m_host.Call("UIGameResult", "OnClickRetryButton");
         Assert.True(m_host.WaitUntil(() => SceneManager.Instance.m_gamePlayCount == 7));
         NoErrors();

@@ -123,7 +123,6 @@ namespace StandIn
                 dungeonPacket.Write(dungeonResult);
                 Send(connection, dungeonPacket);
             }
-            account.m_playingDungeonID = 0;
 
             uint prevRank = GetHeroRank(heroID, hero.m_top_game_point);
             hero.m_top_game_point = Math.Max(hero.m_top_game_point, gamePoint);
