@@ -1,7 +1,8 @@
 /*
  * The scene table, which is the only "scene" there is: each scene's root objects with their
  * components, and the few settings a scene holds that the code does not make (which panels start
- * hidden or shown, the dungeon map's icons, what the quick match button opens, the turrets).
+ * hidden or shown, the dungeon map's icons, what the quick match button opens, the turrets, the
+ * mission panel's notice).
  */
 using System;
 using System.Collections.Generic;
@@ -127,6 +128,11 @@ public static class GameScenes
 
     static void SetUpLobby()
     {
+        // The mission panel, which has no missions yet, says so in the device's language.
+        GameObject missionNotice = new GameObject("MissionNotice", typeof(UILabel), typeof(UILocalizationLabel));
+        missionNotice.GetComponent<UILabel>().text = "준비중입니다.";
+        missionNotice.transform.parent = GameObject.Find("UI Root").GetComponent<LobbyMain>().m_missionPanel.transform;
+
         UILobbyHeroDetail heroDetail = Find<UILobbyHeroDetail>();
         heroDetail.m_itemPopup.gameObject.SetActive(false);
         heroDetail.m_heroStarUpgrade.gameObject.SetActive(false);

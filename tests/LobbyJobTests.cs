@@ -159,14 +159,13 @@ public class LobbyJobTests : HostTest
     [Fact]
     public void GrowthNeedsAllSixEquipsAndTakesThemIn()
     {
-        StartInLobby();
-        UILobbyHeroDetail detail = OpenHeroDetail(2);
+        StartInLobby("player3");
+        UILobbyHeroDetail detail = OpenHeroDetail(1);
+        Assert.Equal(2, detail.m_heroInfo.m_heroData.m_hero_id);
         m_host.Call("UILobbyHeroDetail", "OnClickUpgrade");
         m_host.Wait(1);
-        Assert.Equal(0, Account().m_heros.GetHeroInfo(2).m_grade);
+        Assert.Equal(0, Account("player3").m_heros.GetHeroInfo(2).m_grade);
 
-        for (ushort item = 3; item <= 6; ++item) Account().m_items.Insert(item, 1);
-        Client.m_items.Insert(new System.Collections.Generic.List<ushort> { 3, 4, 5, 6 });
         for (int slot = 0; slot < 6; ++slot)
         {
             m_host.Click("m_equipIcons" + slot);
@@ -176,8 +175,9 @@ public class LobbyJobTests : HostTest
 
         m_host.Call("UILobbyHeroDetail", "OnClickUpgrade");
         Assert.True(m_host.WaitUntil(() => detail.m_heroInfo.m_grade == 1));
-        Assert.Equal(1, Account().m_heros.GetHeroInfo(2).m_grade);
-        Assert.False(Account().m_heros.GetHeroInfo(2).IsEquip(0));
+        Assert.Equal(1, Account("player3").m_heros.GetHeroInfo(2).m_grade);
+        Assert.False(Account("player3").m_heros.GetHeroInfo(2).IsEquip(0));
+        Assert.Null(Account("player3").m_items.GetData(6));
         Assert.False(detail.m_heroInfo.IsEquip(5));
         Assert.Contains("성장 되었습니다", Object.FindObjectOfType<UIMessageBox>().m_messageLabel.text);
         Assert.Equal("베인 [D7AF61]+1", detail.m_heroNameLabel.text);

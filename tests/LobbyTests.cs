@@ -113,6 +113,7 @@ public class LobbyTests : HostTest
         Assert.True(lobby.m_inventoryPanel.gameObject.activeSelf);
         Assert.False(lobby.m_mainPanel.activeSelf);
         Assert.Equal(5, lobby.m_inventoryPanel.m_itemGrid.transform.childCount);
+        m_host.Call("UILobbySideBarPanel", "OnClickInventoryButton");
 
         m_host.Call("UILobbyInventory", "OnClickBackButton");
         Assert.False(lobby.m_inventoryPanel.gameObject.activeSelf);

@@ -46,7 +46,9 @@ namespace StandIn
         {
             Add("player1", "모험가", 50000, new ushort[] { 1, 2, 4 });
             Add("player2", "라이벌", 30000, new ushort[] { 3, 6 });
-            Add("player3", "고수", 80000, new ushort[] { 2, 5 });
+            // 고수 also holds the four equips that, with the two every user has, let a hero grow.
+            Account master = Add("player3", "고수", 80000, new ushort[] { 2, 5 });
+            for (ushort item = 3; item <= 6; ++item) master.m_items.Insert(item, 1);
             Add("player4", "초보", 1000, new ushort[] { 6 }, false);
             Add("blocked", "정지된유저", 0, new ushort[] { 1 }).m_blocked = true;
         }

@@ -35,7 +35,7 @@ namespace StandIn
             Send(connection, reply);
         }
 
-        /// <summary>An attack on another user, while the day's three fights last.</summary>
+        /// <summary>An attack on another user, while the day's fights (PvPInfo's most) last.</summary>
         void OnPvPStart(Connection connection, Account account, ReceivePacket request)
         {
             uint pvpUserIndex = request.ReadUInt32();
@@ -44,7 +44,7 @@ namespace StandIn
             NetErrorDefine result = NetErrorDefine.Success;
             if (m_accounts.m_byIndex.TryGetValue(pvpUserIndex, out opponent) == false || opponent == account)
                 result = NetErrorDefine.InvalidUserID;
-            else if (account.m_pvpPlayCount >= 3)
+            else if (account.m_pvpPlayCount >= new PvPInfo().GetMaxPlayCount())
                 result = NetErrorDefine.NotEnoughHeart;
             else
             {

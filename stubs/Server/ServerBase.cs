@@ -119,7 +119,7 @@ namespace StandIn
             long clientTick = request.ReadInt64();
 
             SendPacket reply = Reply(request);
-            if (version != 103)
+            if (version != (int)SystemProtocolVersion.Version)
             {
                 reply.Write((byte)EngineErrorDefine.InvalidProtocolVersion);
             }
