@@ -71,7 +71,6 @@ public class Actor : MonoBehaviour
 
     HeroInfo m_heroInfo;
     float m_frequency = 1f;
-    string m_animation;
 
     void Awake()
     {
@@ -263,7 +262,6 @@ public class Actor : MonoBehaviour
 
     public void SetAnimation(string name)
     {
-        m_animation = name;
         Animator animator = GetComponent<Animator>();
         if (animator != null)
             animator.Play(name);

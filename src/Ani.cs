@@ -1,12 +1,6 @@
 /*
- * The animations an actor's sprite can play.
+ * The animations an actor's sprite can play; the code names none yet.
  */
 public enum Ani
 {
-    Idle,
-    Run,
-    Attack,
-    Skill,
-    Stun,
-    Death,
 }

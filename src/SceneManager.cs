@@ -1,5 +1,5 @@
 /*
- * Changes scenes and remembers, across them, which scene and which lobby panel were asked for, how
+ * Changes scenes and remembers, across them, which lobby panel was asked for, how
  * many games have been played and the community cafe's address. It lives on its own object that
  * survives scene loads and is created on first use.
  */
@@ -45,7 +45,6 @@ public class SceneManager : MonoBehaviour
     public int m_gamePlayCount = 0;
     public string m_cafeAddress = "http://cafe.example.com/";
 
-    public SceneType m_sceneType { get; protected set; }
     public LobbyType m_lobbyType { get; protected set; }
 
     void Awake()
@@ -58,7 +57,6 @@ public class SceneManager : MonoBehaviour
     /// </summary>
     public void ChangeScene(SceneType sceneType, LobbyType lobbyType)
     {
-        m_sceneType = sceneType;
         m_lobbyType = lobbyType;
 
         if (sceneType == SceneType.Game)

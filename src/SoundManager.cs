@@ -1,7 +1,6 @@
 /*
  * Plays the background music and the sound effects by name, on two audio sources of its own
- * object, which survives scene loads and is created on first use. It remembers the music playing
- * and the last effect played.
+ * object, which survives scene loads and is created on first use. It remembers the music playing.
  */
 using UnityEngine;
 
@@ -30,7 +29,6 @@ public class SoundManager : MonoBehaviour
     AudioSource m_soundSource;
 
     public string m_bgmName { get; protected set; }
-    public string m_lastSoundName { get; protected set; }
 
     void Awake()
     {
@@ -54,7 +52,6 @@ public class SoundManager : MonoBehaviour
 
     public void PlaySound(string name)
     {
-        m_lastSoundName = name;
         m_soundSource.Play();
     }
 }

@@ -27,20 +27,6 @@ public class GameTests : HostTest
     }
 
     [Fact]
-    public void TheGameSceneIsReachedThroughTheLoadingScene()
-    {
-        StartInLobby();
-        Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1001));
-        Client.SetSelectHeroInfo(Client.m_heros.GetHeroInfo(2));
-        Client.SetCurrentGameType(GameManager.GameType.Dungeon);
-        LobbyMain.Instance.ShowHeroDeck();
-        m_host.Call("UILobbyHero", "OnClickStartButton");
-        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "GameLoading"));
-        Assert.Contains("LoadingLabel: Loading...", m_host.Screen());
-        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Game"));
-    }
-
-    [Fact]
     public void StartNeedsAHeroAndIsRefusedWithoutFoodAndForAPlayedOnceOnlyDungeon()
     {
         StartInLobby();

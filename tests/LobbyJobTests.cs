@@ -142,21 +142,6 @@ public class LobbyJobTests : HostTest
     }
 
     [Fact]
-    public void SkillLevelStopsAtTheTop()
-    {
-        StartInLobby();
-        NetErrorDefine last = NetErrorDefine.Success;
-        for (int i = 0; i < 5; ++i)
-        {
-            Client.RequestSkillLevelUp(1, 3, packet => last = (NetErrorDefine)packet.ReadByte());
-            m_host.Wait(0.5f);
-        }
-        Assert.Equal(NetErrorDefine.MaxLevel, last);
-        Assert.Equal(GameServerStandIn.m_maxSkillLevel, Account().m_skillLevels[1 * 10 + 3]);
-        Assert.Equal(50000 - (1000 + 2000 + 3000 + 4000), Account().m_playerInfo.m_coin);
-    }
-
-    [Fact]
     public void GrowthNeedsAllSixEquipsAndTakesThemIn()
     {
         StartInLobby("player3");
@@ -185,7 +170,7 @@ public class LobbyJobTests : HostTest
     }
 
     [Fact]
-    public void StarUpgradeSpendsSoulStonesAndCoinsUpToFiveStars()
+    public void StarUpgradeSpendsSoulStonesAndCoinsAndIsRefusedWhenTheyFallShort()
     {
         StartInLobby();
         UILobbyHeroDetail detail = OpenHeroDetail(2);

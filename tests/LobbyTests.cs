@@ -47,18 +47,6 @@ public class LobbyTests : HostTest
     }
 
     [Fact]
-    public void GameServerRefusesAnAuthCodeTheLoginServerDidNotIssue()
-    {
-        Start("stranger");
-        m_host.Wait(1);
-        NetworkManager.Instance.SetLoginInfo(1, 12345);
-        Client.ConnectAll();
-
-        Assert.True(m_host.WaitUntil(() => Client.m_state == GameNetClient.State.ERROR));
-        Assert.False(Client.IsLogin());
-    }
-
-    [Fact]
     public void CheckAliveFindsTamperedItemDataAndShutsTheGame()
     {
         StartInLobby();

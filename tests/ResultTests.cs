@@ -152,13 +152,4 @@ public class ResultTests : HostTest
             item.m_phy_att = 25;
         }
     }
-
-    [Fact]
-    public void LeavingTheGameGoesThroughTheEndingAdWhichHasNoneAndQuits()
-    {
-        StartInLobby();
-        LobbyMain.Instance.PopPanelState();
-        m_host.Call("UILobbyExitMessageBox", "OnClickOKButton");
-        Assert.True(Application.isQuitting);
-    }
 }

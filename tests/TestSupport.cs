@@ -77,6 +77,7 @@ public abstract class HostTest : IDisposable
         m_host.Click("HeroIconBig(Clone)#" + heroIcon);
         m_host.Call("UILobbyHeroDetail", "OnClickBackButton");
         m_host.Call("UILobbyHero", "OnClickStartButton");
+        Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "GameLoading"), "no loading scene");
         Assert.True(m_host.WaitUntil(() => PlayerLoop.LoadedScene == "Game" && ActorManager.Instance.GetControlActor() != null), "no game");
         m_host.Frame();
         return ActorManager.Instance.GetControlActor();

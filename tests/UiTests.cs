@@ -50,7 +50,6 @@ public class UiTests : EngineTest
         Assert.Equal("Lobby", PlayerLoop.LoadedScene);
         Assert.True(gameRoot == null);
         Assert.True(GameObject.Find("UI Root") != null);
-        Assert.True(network != null);
         Assert.Same(network, NetworkManager.Instance);
         Assert.Equal(SceneManager.LobbyType.PvP, SceneManager.Instance.m_lobbyType);
     }

@@ -12,7 +12,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
@@ -21,7 +20,6 @@ namespace UnityEngine
         internal static void Advance(float step)
         {
             ++frameCount;
-            unscaledDeltaTime = step;
             deltaTime = step * timeScale;
             time += deltaTime;
             realtimeSinceStartup += step;
@@ -29,7 +27,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
+            deltaTime = time = realtimeSinceStartup = 0f;
             frameCount = 0;
             timeScale = 1f;
         }
@@ -46,9 +44,9 @@ namespace UnityEngine
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
+    public enum RuntimePlatform { Android = 11 }
 
-    public enum SystemLanguage { English = 10, Korean = 23, Unknown = 42 }
+    public enum SystemLanguage { English = 10, Korean = 23 }
 
     public static class Application
     {
@@ -141,8 +139,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Material(Shader shader) { this.shader = shader; }
-        public Shader shader { get; set; }
+        public Material(Shader shader) { }
         public Color color { get; set; } = Color.white;
     }
 
@@ -152,7 +149,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         public Material material { get; set; } = new Material(null);
     }
 
@@ -160,7 +156,7 @@ namespace UnityEngine
     {
     }
 
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
+    public enum DepthTextureMode { None = 0, Depth = 1 }
 
     public class Camera : Behaviour
     {
@@ -185,8 +181,6 @@ namespace UnityEngine
 
     public class NavMeshAgent : Behaviour
     {
-        public float speed { get; set; } = 3.5f;
-
         /// <summary>The straight line from where the agent stands to the target.</summary>
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
         {

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the engine's player loop, which the real engine runs and this one leaves to whoever
  * hosts it (Frame). Each frame advances a fixed simulated time step, calls Start once before a
- * behaviour's first Update, then Update, resumes coroutines and Invokes, calls LateUpdate, and at
+ * behaviour's first Update, then Update, resumes coroutines, calls LateUpdate, and at
  * the end of the frame carries out destroys and a pending scene load. An exception in a message is
  * logged and recorded in Errors, and the loop goes on, as the engine does.
  *
@@ -40,7 +40,6 @@ namespace UnityEngine
         static List<KeyValuePair<Object, float>> s_delayedDestroy = new List<KeyValuePair<Object, float>>();
         static string s_pendingScene;
         static List<Coroutine> s_coroutines = new List<Coroutine>();
-        static List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>> s_invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>>();
         static Dictionary<string, GameObject> s_resources = new Dictionary<string, GameObject>();
         static Dictionary<Tuple<Type, string, int>, MethodInfo> s_methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
 
@@ -56,7 +55,6 @@ namespace UnityEngine
             s_pendingDestroy.Clear();
             s_delayedDestroy.Clear();
             s_coroutines.Clear();
-            s_invokes.Clear();
             s_resources.Clear();
             s_pendingScene = null;
             s_pendingAwake = null;
@@ -472,11 +470,6 @@ namespace UnityEngine
             foreach (Coroutine c in s_coroutines.Where(c => c.m_owner == (object)owner).ToList()) StopCoroutine(c);
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float delay)
-        {
-            s_invokes.Add(new KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>(owner, new KeyValuePair<string, float>(method, Time.time + delay)));
-        }
-
 
         //
         // the frame
@@ -513,12 +506,6 @@ namespace UnityEngine
                 if (c.m_done || !s_coroutines.Contains(c)) continue;
                 if (c.m_owner.m_destroyed || !c.m_owner.gameObject.activeInHierarchy) { StopCoroutine(c); continue; }
                 if (Ready(c)) Step(c);
-            }
-
-            foreach (var invoke in s_invokes.Where(i => i.Value.Value <= Time.time).ToList())
-            {
-                s_invokes.Remove(invoke);
-                if (!invoke.Key.m_destroyed) Call(invoke.Key, invoke.Value.Key);
             }
 
             foreach (MonoBehaviour m in Running()) if (m.m_started && Alive(m)) Call(m, "LateUpdate");
