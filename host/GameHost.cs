@@ -70,9 +70,8 @@ public class GameHost : IDisposable
 
         if (m_network == null)
             m_network = UnityEngine.Object.FindObjectOfType<NetworkManager>();
-        NetworkManager network = m_network;
-        bool connecting = network != null && (network.m_loginNetClient.m_state == LoginNetClient.State.CONNECTING
-            || network.m_gameNetClient.m_state == GameNetClient.State.CONNECTING || network.m_gameNetClient.m_state == GameNetClient.State.GETINFO);
+        bool connecting = m_network != null && (m_network.m_loginNetClient.m_state == LoginNetClient.State.CONNECTING
+            || m_network.m_gameNetClient.m_state == GameNetClient.State.CONNECTING || m_network.m_gameNetClient.m_state == GameNetClient.State.GETINFO);
         Thread.Sleep(connecting || sent != m_loginServer.m_sentCount + m_gameServer.m_sentCount ? 5 : 1);
 
         PlayerLoop.Frame();

@@ -131,7 +131,7 @@ public static class GameScenes
         // The mission panel, which has no missions yet, says so in the device's language.
         GameObject missionNotice = new GameObject("MissionNotice", typeof(UILabel), typeof(UILocalizationLabel));
         missionNotice.GetComponent<UILabel>().text = "준비중입니다.";
-        missionNotice.transform.parent = GameObject.Find("UI Root").GetComponent<LobbyMain>().m_missionPanel.transform;
+        missionNotice.transform.parent = Find<LobbyMain>().m_missionPanel.transform;
 
         UILobbyHeroDetail heroDetail = Find<UILobbyHeroDetail>();
         heroDetail.m_itemPopup.gameObject.SetActive(false);

@@ -231,7 +231,6 @@ public class GameManager : MonoBehaviour
         TheaterManager.Instance.BeginDungeon(m_dungeonID, m_stage, TheaterActionDungeon.PlayTiming.Begin);
 
         m_state = State.Battle;
-
         GameServer.HeroInfo heroInfo = null;
         if (m_testMode)
         {

@@ -1,7 +1,7 @@
 /*
  * The lobby's panels and the stack they are shown in. Each Show method hides the panel on top and
- * shows the new one above it, unless it is the one on top; PopPanelState, which the back buttons call, goes back to the one
- * below, and from the main panel it asks whether to leave the game. The lobby opens on the panel
+ * shows the new one above it, unless it is the one on top; PopPanelState, which the back buttons
+ * call, goes back to the one below, and from the main panel it asks whether to leave the game. The lobby opens on the panel
  * SceneManager was asked for. The hero deck is filled with an icon per hero each time it is shown.
  * A hero bought with coins is shown on the hero get panel.
  */

@@ -1,8 +1,8 @@
 /*
  * Hero list panel. Clicking an icon that holds hero info selects that hero and opens its detail,
  * and disabling destroys every icon in the grid. Start begins a dungeon or a PvP attack, whichever
- * the deck was opened for, with the selected hero; with none selected it does nothing. Refresh redraws each icon from its own stored
- * data.
+ * the deck was opened for, with the selected hero; with none selected it does nothing. Refresh
+ * redraws each icon from its own stored data.
  */
 using UnityEngine;
 

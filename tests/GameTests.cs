@@ -26,30 +26,30 @@ public class GameTests : HostTest
         NoErrors();
     }
 
+    /// <summary>The deck's start leaves the user in the lobby with the food they had.</summary>
+    void StartIsRefused(uint food)
+    {
+        m_host.Call("UILobbyHero", "OnClickStartButton");
+        m_host.Wait(3);
+        Assert.Equal("Lobby", PlayerLoop.LoadedScene);
+        Assert.Equal(food, Account().m_playerInfo.m_food);
+    }
+
     [Fact]
     public void StartNeedsAHeroAndIsRefusedWithoutFoodAndForAPlayedOnceOnlyDungeon()
     {
         StartInLobby();
         LobbyMain.Instance.ShowHeroDeck();
         Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1001));
-        m_host.Call("UILobbyHero", "OnClickStartButton");
-        m_host.Wait(3);
-        Assert.Equal("Lobby", PlayerLoop.LoadedScene);
-        Assert.Equal(100u, Account().m_playerInfo.m_food);
+        StartIsRefused(100);
 
         Account().m_playerInfo.SetFood(4);
         Client.SetSelectHeroInfo(Client.m_heros.GetHeroInfo(2));
-        m_host.Call("UILobbyHero", "OnClickStartButton");
-        m_host.Wait(3);
-        Assert.Equal("Lobby", PlayerLoop.LoadedScene);
-        Assert.Equal(4u, Account().m_playerInfo.m_food);
+        StartIsRefused(4);
 
         Account().m_playerInfo.SetFood(100);
         Client.SetSelectDungeon(Client.m_dungeons.GetInfo(1000));
-        m_host.Call("UILobbyHero", "OnClickStartButton");
-        m_host.Wait(3);
-        Assert.Equal("Lobby", PlayerLoop.LoadedScene);
-        Assert.Equal(100u, Account().m_playerInfo.m_food);
+        StartIsRefused(100);
     }
 
     [Fact]

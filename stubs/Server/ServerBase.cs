@@ -1,6 +1,7 @@
 /*
  * Stand-in server plumbing shared by the login and game server stand-ins: a TCP listener on
- * 127.0.0.1, on a port the system picks, that whoever hosts it polls (Poll), so requests are answered on the host's own thread.
+ * 127.0.0.1, on a port the system picks, that whoever hosts it polls (Poll), so requests are
+ * answered on the host's own thread.
  * It frames packets exactly as VallaDor's NetClient does (size, id, hash, unique, encrypted body),
  * answers the engine handshake (Auth) and hands every other packet to the server. A reply carries
  * the unique of the request it answers, so the client's waiting handler gets it.
