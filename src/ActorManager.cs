@@ -145,19 +145,19 @@ public class ActorManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns the nearest qualifying actor within range, or null. Distance is the squared center
-	/// distance minus both body radii squared, compared to range squared: centers 5 apart with
-	/// radii 1 and 2 give 25 - 1 - 4 = 20, inside range 4.5 (20.25) but not 4 (16).
+	/// Returns the nearest qualifying actor other than the finder within range, or null. Distance
+	/// is the center distance minus both body radii: centers 5 apart with radii 1 and 2 give 2,
+	/// inside range 2 but not 1.5.
 	/// </summary>
 	public Actor GetActorInRange(Actor finder, float range, bool myTeam, bool possibleDamage = true, Actor.ActorType typeMask = Actor.ActorType.All)
 	{
 		Actor findActor = null;
 		float minDistance = float.MaxValue; 
-		float compareRange = (range*range);
+		float compareRange = range;
 		
 		foreach (Actor targetActor in m_actorList) 
 		{
-			if (targetActor == this) continue;
+			if (targetActor == finder) continue;
 			// With myTeam false only other teams pass, and unless possibleDamage is false only
 			// those whose PossibleDamage(finder) is true; with myTeam true only the finder's team
 			// passes and PossibleDamage is not checked.
@@ -168,9 +168,9 @@ public class ActorManager : MonoBehaviour {
 			// mask, and All skips the test.
 			if (typeMask != Actor.ActorType.All && (targetActor.m_actorType & typeMask) == 0) continue;
 				
-			float distance = (finder.GetPosition() - targetActor.GetPosition()).sqrMagnitude;
-			distance -= (finder.GetBodyRadius() * finder.GetBodyRadius());
-			distance -= (targetActor.GetBodyRadius() * targetActor.GetBodyRadius());
+			float distance = (finder.GetPosition() - targetActor.GetPosition()).magnitude;
+			distance -= finder.GetBodyRadius();
+			distance -= targetActor.GetBodyRadius();
 			
 			if(distance <= compareRange)
 			{
@@ -195,22 +195,22 @@ public class ActorManager : MonoBehaviour {
 		Actor findActor = null;
 		
 		float minDistance = float.MaxValue; 
-		float compareRange = (range*range);
+		float compareRange = range;
 		
 		Actor.ActorType actorType = Actor.ActorType.Minion;
 		float minHp = float.MaxValue;
 		
 		foreach (Actor targetActor in m_actorList) 
 		{
-			if (targetActor == this) continue;
+			if (targetActor == finder) continue;
 			if (myTeam == false && possibleDamage == true && targetActor.PossibleDamage(finder) == false) continue;
 			if (myTeam == true && finder.m_team != targetActor.m_team) continue;
 			if (myTeam == false && finder.m_team == targetActor.m_team) continue;
 			if (typeMask != Actor.ActorType.All && (targetActor.m_actorType & typeMask) == 0) continue;
 			
-			float distance = (finder.GetPosition() - targetActor.GetPosition()).sqrMagnitude;
-			distance -= (finder.GetBodyRadius() * finder.GetBodyRadius());
-			distance -= (targetActor.GetBodyRadius() * targetActor.GetBodyRadius());
+			float distance = (finder.GetPosition() - targetActor.GetPosition()).magnitude;
+			distance -= finder.GetBodyRadius();
+			distance -= targetActor.GetBodyRadius();
 
 			if (distance <= compareRange) 
 			{
@@ -244,22 +244,22 @@ public class ActorManager : MonoBehaviour {
 		Actor findActor = null;
 		
 		float minDistance = float.MaxValue; 
-		float compareRange = (range*range);
+		float compareRange = range;
 		
 		Actor.ActorType actorType = Actor.ActorType.Minion;
 		float minHp = float.MaxValue;
 		
 		foreach (Actor targetActor in m_actorList) 
 		{
-			if (targetActor == this) continue;
+			if (targetActor == finder) continue;
 			if (myTeam == false && possibleDamage == true && targetActor.PossibleDamage(finder) == false) continue;
 			if (myTeam == true && finder.m_team != targetActor.m_team) continue;
 			if (myTeam == false && finder.m_team == targetActor.m_team) continue;
 			if (typeMask != Actor.ActorType.All && (targetActor.m_actorType & typeMask) == 0) continue;
 				
-			float distance = (finder.GetPosition() - targetActor.GetPosition()).sqrMagnitude;
-			distance -= (finder.GetBodyRadius() * finder.GetBodyRadius());
-			distance -= (targetActor.GetBodyRadius() * targetActor.GetBodyRadius());
+			float distance = (finder.GetPosition() - targetActor.GetPosition()).magnitude;
+			distance -= finder.GetBodyRadius();
+			distance -= targetActor.GetBodyRadius();
 			
 			if(distance <= compareRange)
 			{
@@ -293,19 +293,19 @@ public class ActorManager : MonoBehaviour {
 	{
 		List<Actor> targetList = new List<Actor>();
 		
-		float compareRange = (range*range);
+		float compareRange = range;
 		
 		foreach (Actor targetActor in m_actorList) 
 		{
-			if (targetActor == this) continue;
+			if (targetActor == finder) continue;
 			if (myTeam == false && possibleDamage == true && targetActor.PossibleDamage(finder) == false) continue;
 			if (myTeam == true && finder.m_team != targetActor.m_team) continue;
 			if (myTeam == false && finder.m_team == targetActor.m_team) continue;
 			if (typeMask != Actor.ActorType.All && (targetActor.m_actorType & typeMask) == 0) continue;
 			
-			float distance = (finder.GetPosition() - targetActor.GetPosition()).sqrMagnitude;
-			distance -= (finder.GetBodyRadius() * finder.GetBodyRadius());
-			distance -= (targetActor.GetBodyRadius() * targetActor.GetBodyRadius());
+			float distance = (finder.GetPosition() - targetActor.GetPosition()).magnitude;
+			distance -= finder.GetBodyRadius();
+			distance -= targetActor.GetBodyRadius();
 			
 			if(distance <= compareRange)
 			{
@@ -326,19 +326,19 @@ public class ActorManager : MonoBehaviour {
 		
 		float minDistance = float.MaxValue; 
 		float minAngle = float.MaxValue; 
-		float compareRange = (range*range);
+		float compareRange = range;
 		
 		foreach (Actor targetActor in m_actorList) 
 		{
-			if (targetActor == this) continue;
+			if (targetActor == finder) continue;
 			if (myTeam == false && possibleDamage == true && targetActor.PossibleDamage(finder) == false) continue;
 			if (myTeam == true && finder.m_team != targetActor.m_team) continue;
 			if (myTeam == false && finder.m_team == targetActor.m_team) continue;
 			if (typeMask != Actor.ActorType.All && (targetActor.m_actorType & typeMask) == 0) continue;
 			
-			float distance = (finder.GetPosition() - targetActor.GetPosition()).sqrMagnitude;
-			distance -= (finder.GetBodyRadius() * finder.GetBodyRadius());
-			distance -= (targetActor.GetBodyRadius() * targetActor.GetBodyRadius());
+			float distance = (finder.GetPosition() - targetActor.GetPosition()).magnitude;
+			distance -= finder.GetBodyRadius();
+			distance -= targetActor.GetBodyRadius();
 			
 			if(distance <= compareRange)
 			{

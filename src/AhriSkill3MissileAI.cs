@@ -30,9 +30,9 @@ public class AhriSkill3MissileAI : TargetMissileAI
 		
 		CreateDamageParticle ();
 		
-		// Scales with GetSkillLevel(1): magic attack 100 at level 1 gives 60 + 140 = 200.
+		// Scales with GetSkillLevel(3): magic attack 100 at level 1 gives 60 + 140 = 200.
 		double damage = m_sm.m_owner.m_mag_att * 0.6;		
-		damage += 140d + (m_sm.m_owner.GetSkillLevel(1) - 1) * 80d;
+		damage += 140d + (m_sm.m_owner.GetSkillLevel(3) - 1) * 80d;
 	
 		target.OnDamage(this.gameObject, 0, damage, 0);
 

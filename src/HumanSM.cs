@@ -120,10 +120,10 @@ public class HumanSM : StateMachine
 
     public bool IsInAttackRange(Actor target)
     {
-        float sqrDist = (target.GetPosition() - m_actor.GetPosition()).sqrMagnitude;
-        sqrDist -= target.GetBodyRadius() * target.GetBodyRadius();
-        sqrDist -= m_actor.GetBodyRadius() * m_actor.GetBodyRadius();
-        return sqrDist <= m_actor.m_att_range * m_actor.m_att_range;
+        float dist = (target.GetPosition() - m_actor.GetPosition()).magnitude;
+        dist -= target.GetBodyRadius();
+        dist -= m_actor.GetBodyRadius();
+        return dist <= m_actor.m_att_range;
     }
 
     /// <summary>

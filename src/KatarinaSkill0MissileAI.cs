@@ -127,6 +127,10 @@ public class KatarinaSkill0MissileAI : TargetMissileAI
 		
 		CreateDamageParticle ();
 		
+		// Arriving where a target that is gone was last seen hits nothing.
+		if (target == null)
+			return;
+		
 		double damage = m_sm.m_owner.m_mag_att * 0.45;		
 		damage += 60 + (m_sm.m_owner.GetSkillLevel(0) - 1) * 25;
 		// Each earlier hit removes 10%: the third target, with two hits recorded, takes 80%.

@@ -35,7 +35,7 @@ public class KatarinaSkill3MissileAI : TargetMissileAI
 		// 60 magic.
 		double pdamage = m_sm.m_owner.m_phy_att * 0.375;
 		double mdamage = m_sm.m_owner.m_mag_att * 0.25;		
-		mdamage += 35d + (m_sm.m_owner.GetSkillLevel(1) - 1) * 20d;
+		mdamage += 35d + (m_sm.m_owner.GetSkillLevel(3) - 1) * 20d;
 	
 		target.OnDamage(this.gameObject, pdamage, mdamage, 0);
 		

@@ -92,13 +92,13 @@ public class MinionAI : AI
         if (targetActor == null)
         	return false;
 
-        // Squared radii are subtracted from the squared distance. Example: centres 3 apart, radii
-        // 0.5 each, gives 9 - 0.25 - 0.25 = 8.5, which is within a range of 3 (9).
-        float sqrDist = (targetActor.GetPosition() - m_actor.GetPosition()).sqrMagnitude;
-        sqrDist -= targetActor.GetBodyRadius() * targetActor.GetBodyRadius();
-        sqrDist -= m_actor.GetBodyRadius() * m_actor.GetBodyRadius();
+        // The radii are subtracted from the distance. Example: centres 3 apart, radii 0.5 each,
+        // gives 3 - 0.5 - 0.5 = 2, which is within a range of 2.
+        float dist = (targetActor.GetPosition() - m_actor.GetPosition()).magnitude;
+        dist -= targetActor.GetBodyRadius();
+        dist -= m_actor.GetBodyRadius();
         
-        if (sqrDist <= (range * range))
+        if (dist <= range)
         	return true;
 
         return false;

@@ -214,6 +214,7 @@ public class MsgManager : MonoBehaviour
 		// Left active on creation; ShowLoadingIndicator sets its active state right after.
 		m_loadingIndicator = Instantiate(Resources.Load("UI/Common/LoadingIndicator")) as GameObject;
 		m_loadingIndicator.transform.parent = uiRoot;
+		m_loadingIndicator.transform.localScale = Vector3.one;
 	}
 
 	public void ShowLoadingIndicator(bool show)

@@ -19,7 +19,10 @@ public class ThirdPersonCamera : MonoBehaviour
 	void Update ()
     {
         //플레이어의 위치를 구한다.
-        Transform thePlayer = ActorManager.Instance.GetControlActor().transform;
+        Actor controlActor = ActorManager.Instance.GetControlActor();
+        if (controlActor == null)
+            return;
+        Transform thePlayer = controlActor.transform;
 
         //카메라가 가야할 위치 = 타겟 + 오프셋
         Vector3 target = thePlayer.position + new Vector3(0, 17, -11.5f);

@@ -35,11 +35,11 @@ public class TurretAI : AI
 		}
 
 		// max distance between two spheres == distanceBetweenTwoCenter - radius1 - radius2
-		float sqrMaxDistFromMinion = (targetActor.GetPosition() - m_actor.GetPosition()).sqrMagnitude;
-		sqrMaxDistFromMinion -= targetActor.GetBodyRadius() * targetActor.GetBodyRadius();
-		sqrMaxDistFromMinion -= m_actor.GetBodyRadius() * m_actor.GetBodyRadius();
+		float maxDistFromMinion = (targetActor.GetPosition() - m_actor.GetPosition()).magnitude;
+		maxDistFromMinion -= targetActor.GetBodyRadius();
+		maxDistFromMinion -= m_actor.GetBodyRadius();
 
-		if (sqrMaxDistFromMinion <= range * range)
+		if (maxDistFromMinion <= range)
 		{
 			return true;
 		}

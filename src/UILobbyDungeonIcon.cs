@@ -46,6 +46,7 @@ public class UILobbyDungeonIcon : MonoBehaviour
         {
             m_dungeonSprite.spriteName = string.Format("stage_type{0}_locked", m_typeID);
             m_starBack.gameObject.SetActive(false);
+            m_starGrid.gameObject.SetActive(false);
             m_light.gameObject.SetActive(false);
         }
         else

@@ -68,6 +68,7 @@ public class UILobbyHeroDetail : MonoBehaviour {
             equip.SetInfo(m_heroInfo, (byte)i);
 
             UIEventTrigger clickTrigger = equip.GetComponent<UIEventTrigger>();
+            clickTrigger.onClick.Clear();
             clickTrigger.onClick.Add(new EventDelegate(() => OnClickEquipIcon(equip)));
         }
 

@@ -109,7 +109,8 @@ public class BattleTests : EngineTest
 
         Seconds(3);
         Assert.True(minion.m_hp.value < 455f);
-        Assert.True((minion.GetPosition() - hero.GetPosition()).magnitude < 6f);
+        // It stops once the gap between the bodies (radii 0.5 and 0.4) is within its range of 5.5.
+        Assert.InRange((minion.GetPosition() - hero.GetPosition()).magnitude, 6.2f, 5.5f + 0.5f + 0.4f);
         Assert.Equal(1u, hero.m_kiting.value);
         NoErrors();
     }
@@ -212,6 +213,38 @@ public class BattleTests : EngineTest
         Seconds(8);
         Assert.True((monster.GetPosition() - new Vector3(-7, 2, 7)).magnitude < 1f);
         Assert.True(monster.m_hp.value > hp - 500f);
+        NoErrors();
+    }
+
+    [Fact]
+    public void AllySearchesPassOverTheFinder()
+    {
+        Actor hero = Spawn(0, 2, Vector3.zero);
+        Actor ally = Spawn(0, 3, new Vector3(3, 0, 0));
+        hero.OnDamage(null, 0, 0, 100);
+
+        Assert.Same(ally, ActorManager.Instance.GetActorInRange(hero, 5f, true));
+        Assert.Same(ally, ActorManager.Instance.GetActorInRangeForHero(hero, 5f, true));
+        Assert.Equal(new[] { ally }, ActorManager.Instance.GetAllActorInRange(hero, 5f, true));
+    }
+
+    [Fact]
+    public void TurretsAndMonstersReachTargetsByTheGapBetweenTheBodies()
+    {
+        // A turret (radius 1.5, range 6.5) shoots a hero (radius 0.5) 8.4 away.
+        Actor turret = Spawn(1, 30000, Vector3.zero);
+        Actor hero = Spawn(0, 2, new Vector3(8.4f, 0, 0));
+        Seconds(3);
+        Assert.True(hero.m_hp.value < hero.m_max_hp);
+
+        // A monster (radius 1, range 2) hits a hero 3.2 away from where it stands.
+        ActorManager.Instance.SpwanMonster(20000);
+        Actor monster = ActorManager.Instance.GetActorList().Last.Value;
+        Actor other = Spawn(0, 3, monster.GetPosition() + new Vector3(0, 0, 3.2f));
+        Vector3 home = monster.GetPosition();
+        Seconds(3);
+        Assert.True(other.m_hp.value < other.m_max_hp);
+        Assert.True((monster.GetPosition() - home).magnitude < 0.01f);
         NoErrors();
     }
 }
