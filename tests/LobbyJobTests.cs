@@ -138,6 +138,12 @@ public class LobbyJobTests : HostTest
         Assert.True(m_host.WaitUntil(() => Object.FindObjectOfType<UIMessageBox>() != null));
         Assert.Equal("코인이 부족합니다.", Object.FindObjectOfType<UIMessageBox>().m_messageLabel.text);
         Assert.Equal(2, Account("player4").m_skillLevels[6 * 10 + 0]);
+
+        // Four and a half minutes after the last point two more have come, and the next is 1:30 off.
+        Client.m_playerInfo.SetSkillInfo(7, VallaDor.ServerTime.GetTime() - System.TimeSpan.FromSeconds(269.5));
+        m_host.Frame();
+        Assert.Equal("9", detail.m_heroDetailSkill.m_skillPointLabel.text);
+        Assert.Equal("01:30", detail.m_heroDetailSkill.m_skillPointTimeLabel.text);
         NoErrors();
     }
 

@@ -43,6 +43,38 @@ public class PacketTests
     }
 
     [Fact]
+    public void RoomsRecordsAndHeroCataloguesReadBackWhatTheyWrite()
+    {
+        BattleServer.Room room = new BattleServer.Room();
+        BattleServer.PlayerInfo player = new BattleServer.PlayerInfo();
+        player.SetInfo("방장", 3, 10, 0, 5, 6);
+        room.SetUser(1, player);
+        HeroData newHero = new HeroData();
+        newHero.SetInfo(7, "새 영웅", "설명", HeroData.UseType.Hero, 100, 0, 1, 0, "New");
+
+        SendPacket sendPacket = SendPacket.Create();
+        sendPacket.SetID(1);
+        sendPacket.Write(room);
+        sendPacket.Write(new PvPRecord());
+        sendPacket.Write((ushort)1);
+        sendPacket.Write(newHero);
+        sendPacket.Write(42);
+        ReceivePacket receivePacket = OverTheWire(sendPacket);
+
+        // An empty seat stays empty, and a hero the catalogue lacks is added to it.
+        BattleServer.Room received = new BattleServer.Room();
+        receivePacket.Read(received);
+        Assert.Null(received.GetUser(0));
+        Assert.Equal("방장", received.GetUser(1).m_nickname);
+        receivePacket.Read(new PvPRecord());
+        HerosData heros = new HerosData();
+        receivePacket.Read(heros);
+        Assert.Equal(7, heros.GetData(7).m_hero_id);
+        Assert.Equal("새 영웅", heros.GetData(7).m_name);
+        Assert.Equal(42, receivePacket.ReadInt32());
+    }
+
+    [Fact]
     public void TamperedPacketIsRefused()
     {
         SendPacket sendPacket = SendPacket.Create();

@@ -2,8 +2,8 @@
  * Models a two-seat battle room. The constructor creates slots 0 and 1, and each RoomSlot pairs a
  * PlayerInfo with a loading percentage. Players are seated by slot position, but loading progress
  * is reported by user index and matched against the seated players. Entering Playing forces every
- * slot to 100 percent. WriteToPacket appends the room index, the state and each slot's user after
- * the base data, under the shared lock.
+ * slot to 100 percent. WriteToPacket appends the room index, the state and, for each slot, whether
+ * it is seated and its user, after the base data, under the shared lock.
  */
 using System;
 using System.Collections.Generic;
@@ -92,7 +92,7 @@ namespace BattleServer
 
 				for ( int i = 0; i < m_slots.Count; ++i )
 				{
-					if ( m_slots[i] != null )
+					if ( m_slots[i].m_user != null )
 					{
 						packet.Write( true );
 						packet.Write(m_slots[i].m_user);
@@ -120,6 +120,9 @@ namespace BattleServer
 					bool isNotNull = packet.ReadBoolean();
 					if ( isNotNull )
 					{
+						PlayerInfo user = new PlayerInfo();
+						packet.Read(user);
+						m_slots[i].SetUser(user);
 					}
 				}
 			}

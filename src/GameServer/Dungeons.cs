@@ -81,18 +81,20 @@ namespace GameServer
 		public UInt16 GetLastClearDungeonID()
 		{
 			UInt16 lastDungeonID = 0;
-			foreach (KeyValuePair<UInt16, DungeonInfo> item in m_dungeonMap) {
+			lock (m_asyncObject) {
+				foreach (KeyValuePair<UInt16, DungeonInfo> item in m_dungeonMap) {
 
-				// 클리어 하지 않은 던전은 제외
-				if(item.Value.IsClear() == false)
-				{
-					continue;
-				}
+					// 클리어 하지 않은 던전은 제외
+					if(item.Value.IsClear() == false)
+					{
+						continue;
+					}
 
-				// 가장 큰 던전 id를 저장.
-				if(item.Value.m_dungeonData.m_id > lastDungeonID)
-				{
-					lastDungeonID = item.Value.m_dungeonData.m_id;
+					// 가장 큰 던전 id를 저장.
+					if(item.Value.m_dungeonData.m_id > lastDungeonID)
+					{
+						lastDungeonID = item.Value.m_dungeonData.m_id;
+					}
 				}
 			}
 
@@ -107,21 +109,23 @@ namespace GameServer
 		{
 			UInt16 minID = 65535;
 			UInt16 maxID = 0;
-			foreach (KeyValuePair<UInt16, DungeonInfo> item in m_dungeonMap) {
+			lock (m_asyncObject) {
+				foreach (KeyValuePair<UInt16, DungeonInfo> item in m_dungeonMap) {
 
-				// 클리어 하지 않은 던전은 제외
-				if (item.Value.IsClear() == false) {
-					continue;
-				}
+					// 클리어 하지 않은 던전은 제외
+					if (item.Value.IsClear() == false) {
+						continue;
+					}
 
-				// 가장 작은 id를 저장.
-				if (item.Value.m_dungeonData.m_id < minID) {
-					minID = item.Value.m_dungeonData.m_id;
-				}
+					// 가장 작은 id를 저장.
+					if (item.Value.m_dungeonData.m_id < minID) {
+						minID = item.Value.m_dungeonData.m_id;
+					}
 
-				// 가장 큰 id를 저장.
-				if (item.Value.m_dungeonData.m_id > maxID) {
-					maxID = item.Value.m_dungeonData.m_id;
+					// 가장 큰 id를 저장.
+					if (item.Value.m_dungeonData.m_id > maxID) {
+						maxID = item.Value.m_dungeonData.m_id;
+					}
 				}
 			}
 
@@ -156,7 +160,8 @@ namespace GameServer
 				for (int i = 0; i < count; i++) {
 					DungeonInfo dungeonInfo = new DungeonInfo();
 					dungeonInfo.ReadFromPacket( packet );
-					m_dungeonMap.Add( dungeonInfo.m_dungeonData.m_id, dungeonInfo );
+					if (dungeonInfo.m_dungeonData != null)
+						m_dungeonMap.Add( dungeonInfo.m_dungeonData.m_id, dungeonInfo );
 				}
 			}
 		}

@@ -73,10 +73,13 @@ namespace GameServer
 		{
 			uint gamePoint = 0;
 			
-			foreach(var heroInfoItem in m_heroList)
+			lock(m_asyncObject)
 			{
-				HeroInfo heroInfo = heroInfoItem.Value;
-				gamePoint += heroInfo.m_top_game_point;
+				foreach(var heroInfoItem in m_heroList)
+				{
+					HeroInfo heroInfo = heroInfoItem.Value;
+					gamePoint += heroInfo.m_top_game_point;
+				}
 			}
 			
 			return gamePoint;
@@ -84,8 +87,11 @@ namespace GameServer
 		
 		public List<HeroInfo> GetHeroList()
 		{
-            List<HeroInfo> list = new List<HeroInfo>(m_heroList.Values);
-			return list;
+			lock(m_asyncObject)
+			{
+				List<HeroInfo> list = new List<HeroInfo>(m_heroList.Values);
+				return list;
+			}
 		}
 		
 		// 패킷을 보낼때 쓰는 함수

@@ -121,11 +121,11 @@ namespace GameServer
          hero5.SetInfo(5, "그레이브즈", "설명", HeroData.UseType.Hero, 11000, 0, 0, 0, "Graves");
          float LevelUpValue5 = 1.5f;//수치변경
          hero5.m_ability.m_max_hp = 359;                            //기본 체력
-         hero5.m_ability.m_max_hp_factor = 83 * (uint)LevelUpValue5;//Lvup
+         hero5.m_ability.m_max_hp_factor = (uint)(83 * LevelUpValue5);//Lvup
          hero5.m_ability.m_hp_regen = 4.5f;                       //체력 재생
          hero5.m_ability.m_hp_regen_factor = 0.55f * LevelUpValue5;   //Lvup
          hero5.m_ability.m_max_mp = 173;                              //기본 마나
-         hero5.m_ability.m_max_mp_factor = 35 * (uint)LevelUpValue5;  //Lvup
+         hero5.m_ability.m_max_mp_factor = (uint)(35 * LevelUpValue5);  //Lvup
          hero5.m_ability.m_mp_regen = 6.3f;                       //마나 재생
          hero5.m_ability.m_mp_regen_factor = 0.6f * LevelUpValue5;    //Lvup
          hero5.m_ability.m_att_range = 5.5f;                      //사거리
@@ -487,7 +487,9 @@ namespace GameServer
             else
             {
                HeroData data = new HeroData();
+               data.SetInfo(heroID, null, null, HeroData.UseType.Hero, 0, 0, 0, 0, null);
                data.ReadFromPacket(packet);
+               m_heroDataList.Add(heroID, data);
             }
          }
 

@@ -72,18 +72,24 @@ namespace GameServer
 		
 		public void IncreaseCount(uint count)
 		{
-            item_count += count;
+			lock(m_asyncObject)
+			{
+				item_count += count;
+			}
 		}
 		
 		public bool DecreaseCount(uint count)
         {
-			if(item_count < count)
+			lock(m_asyncObject)
 			{
-				return false;
+				if(item_count < count)
+				{
+					return false;
+				}
+				
+				item_count -= count;
+				return true; ;
 			}
-			
-            item_count -= count;
-			return true; ;
 		}
 		
 		//--------------------

@@ -149,7 +149,8 @@ namespace GameServer
 				{
 					ItemInfo item = new ItemInfo();
 					item.ReadFromPacket(packet);
-					m_itemMap.Add(item.m_itemData.m_item_id, item);
+					if (item.m_itemData != null)
+						m_itemMap.Add(item.m_itemData.m_item_id, item);
 				}
 			}
 		}

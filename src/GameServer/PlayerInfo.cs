@@ -219,7 +219,7 @@ public class PlayerInfo : UserInfo
 			
 			diffTime = diffTime.Subtract(TimeSpan.FromMinutes(2));
 			m_skillPoint++;
-			m_lastSkillPointTime = now - (TimeSpan.FromMinutes(2) - diffTime);
+			m_lastSkillPointTime = now - diffTime;
 		}
 	}
 

@@ -20,6 +20,7 @@ public class PvPRecord : IPacketSerialize
 	#region METHODS
 	public PvPRecord()
 	{
+		m_version = new AppVersion();
 	}
 	public void Init()
 	{
