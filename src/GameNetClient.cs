@@ -167,6 +167,7 @@ public class GameNetClient : NetClient
     {
         SendPacket sendPacket = SendPacket.Create();
 
+        sendPacket.SetID(PacketID.GAME_LOADING_STATE);
         sendPacket.Write(loadingPercent);
 
         Send(sendPacket);
@@ -244,6 +245,7 @@ public class GameNetClient : NetClient
     {
         SendPacket sendPacket = SendPacket.Create();
 
+        sendPacket.SetID(PacketID.BUILD_UNIT);
         sendPacket.Write((byte)type);
         sendPacket.Write(pos.x);
         sendPacket.Write(pos.y);
@@ -257,6 +259,7 @@ public class GameNetClient : NetClient
     {
         SendPacket sendPacket = SendPacket.Create();
 
+        sendPacket.SetID(PacketID.DESTROY_UNIT);
         sendPacket.Write(unitID);
 
         Send(sendPacket);
@@ -266,6 +269,7 @@ public class GameNetClient : NetClient
     {
         SendPacket sendPacket = SendPacket.Create();
 
+        sendPacket.SetID(PacketID.CHANGE_UNIT_STATE);
         sendPacket.Write(unitID);
         sendPacket.Write(state);
         sendPacket.Write(pos.x);
@@ -280,6 +284,7 @@ public class GameNetClient : NetClient
     {
         SendPacket sendPacket = SendPacket.Create();
 
+        sendPacket.SetID(PacketID.DAMAGE);
         sendPacket.Write(unitID);
         sendPacket.Write(damage);
         sendPacket.Write(hp);
@@ -293,6 +298,7 @@ public class GameNetClient : NetClient
     {
         SendPacket sendPacket = SendPacket.Create();
 
+        sendPacket.SetID(PacketID.HEAL);
         sendPacket.Write(unitID);
         sendPacket.Write(heal);
         sendPacket.Write(hp);
@@ -642,7 +648,7 @@ public class GameNetClient : NetClient
             missionInfo.ReadFromPacket(receivePacket);
         }
 
-        if (result)
+        if (result && null != missionInfo)
         {
             Debug.Log(string.Format("미션 완료 : {0}", missionInfo.m_missionData.m_name));
             IgaworksUnityPluginAOS.Adbrix.retention("missionComplete", missionInfo.m_missionData.m_name);
@@ -758,7 +764,7 @@ public class GameNetClient : NetClient
     {
         SendPacket sendPacket = SendPacket.Create();
 
-        sendPacket.SetID(PacketID.USER_INFO);
+        sendPacket.SetID(PacketID.ENTER_ROOM);
 
         Send(sendPacket);
     }
@@ -767,7 +773,7 @@ public class GameNetClient : NetClient
     {
         SendPacket sendPacket = SendPacket.Create();
 
-        sendPacket.SetID(PacketID.ITEMS);
+        sendPacket.SetID(PacketID.LEAVE_ROOM);
 
         Send(sendPacket);
     }

@@ -43,4 +43,12 @@ public static class PacketID
     public const ushort NOTICETEXT = (ushort)GameServerProtocol.NoticeText;
     public const ushort ADMINNOTICE = (ushort)GameServerProtocol.AdminNotice;
     public const ushort FINDHACK = (ushort)GameServerProtocol.FindHack;
+    public const ushort ENTER_ROOM = (ushort)GameServerProtocol.EnterRoom;
+    public const ushort LEAVE_ROOM = (ushort)GameServerProtocol.LeaveRoom;
+    public const ushort GAME_LOADING_STATE = (ushort)GameServerProtocol.GameLoadingState;
+    public const ushort BUILD_UNIT = (ushort)GameServerProtocol.BuildUnit;
+    public const ushort DESTROY_UNIT = (ushort)GameServerProtocol.DestroyUnit;
+    public const ushort CHANGE_UNIT_STATE = (ushort)GameServerProtocol.ChangeUnitState;
+    public const ushort DAMAGE = (ushort)GameServerProtocol.Damage;
+    public const ushort HEAL = (ushort)GameServerProtocol.Heal;
 }

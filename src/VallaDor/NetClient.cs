@@ -156,8 +156,11 @@ namespace VallaDor
 
             try
             {
-                m_uniquePacketFunctionMap.Clear();
-                m_receivePacketList.Clear();
+                lock (m_receivePacketList)
+                {
+                    m_uniquePacketFunctionMap.Clear();
+                    m_receivePacketList.Clear();
+                }
 
                 m_socket.Shutdown(SocketShutdown.Both);
                 m_socket.Disconnect(true);
@@ -231,6 +234,10 @@ namespace VallaDor
                 do
                 {
                     sum += m_socket.Send(packet.GetBuffer(), sum, packet.GetBufferSize() - sum, SocketFlags.None, out errorCode);
+                    if (errorCode != SocketError.Success)
+                    {
+                        throw new SocketException((int)errorCode);
+                    }
                 }
                 while (sum < packet.GetBufferSize());
             }
@@ -488,7 +495,8 @@ namespace VallaDor
 
         public void Activate()
         {
-            // active now
+            // active now, on a new stream
+            m_receiveBufferOffset = 0;
             if (m_socket.Connected == true)
             {
                 m_socket.BeginReceive(m_receiveBuffer, m_receiveBufferOffset, m_receiveBufferSize - m_receiveBufferOffset, SocketFlags.None, ReceiveCallback, this);
@@ -507,7 +515,14 @@ namespace VallaDor
         {
             Disconnect();
 
-            lock (m_receivePacketList)
+            // Dispose lets the list go; a receive still pending then ends here with nothing to mark.
+            LinkedList<ReceivePacket> receivePacketList = m_receivePacketList;
+            if (receivePacketList == null)
+            {
+                return;
+            }
+
+            lock (receivePacketList)
             {
                 m_nextActive = false;
                 m_changedActive = true;
