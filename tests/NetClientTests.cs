@@ -109,6 +109,10 @@ public class NetClientTests : EngineTest
         peer = Accept(client);
         peer.Send(Packet(PacketID.NOTICETEXT, packet => packet.Write("다시")));
         Assert.True(UpdateUntil(client, () => client.m_notices == 2));
+
+        // A receive that ends after Dispose deactivates a client that has nothing left to mark.
+        client.Dispose();
+        client.Deactivate();
         peer.Close();
     }
 

@@ -52,20 +52,20 @@ namespace GameServer
 
 		public bool OpenDungeon( UInt16 dungeonID )
 		{
-			DungeonInfo dungeonInfo = GetInfo( dungeonID );
-			if (dungeonInfo != null) {
-				// 이미 열려있음.
-				return false;
-			}
-
-			// 아직 열려있지 않음.
-			DungeonData dungeonData = ServerData.Instance.m_dungeonsData.GetData(dungeonID);
-			if (dungeonData == null) {
-				// 던전 데이터가 없음.
-				return false;
-			}
-
 			lock (m_asyncObject) {
+				DungeonInfo dungeonInfo = GetInfo( dungeonID );
+				if (dungeonInfo != null) {
+					// 이미 열려있음.
+					return false;
+				}
+
+				// 아직 열려있지 않음.
+				DungeonData dungeonData = ServerData.Instance.m_dungeonsData.GetData(dungeonID);
+				if (dungeonData == null) {
+					// 던전 데이터가 없음.
+					return false;
+				}
+
 				dungeonInfo = new DungeonInfo();
 				dungeonInfo.SetInfo(dungeonID, 0);
 				m_dungeonMap.Add( dungeonInfo.m_dungeonData.m_id, dungeonInfo );

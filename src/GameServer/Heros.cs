@@ -47,21 +47,22 @@ namespace GameServer
 				return null;
 			}
 			
-			HeroInfo info = GetHeroInfo(heroID);
-			if(info != null)
-			{
-				insertSucceed = false;
-				return info;
-			}
-
-			info = new HeroInfo();
-			if (info.SetInfo(heroID, 1, 0, 0, 1) == false)
-			{
-				insertSucceed = false;
-				return null;
-			}
+			HeroInfo info;
 			lock(m_asyncObject)
 			{
+				info = GetHeroInfo(heroID);
+				if(info != null)
+				{
+					insertSucceed = false;
+					return info;
+				}
+
+				info = new HeroInfo();
+				if (info.SetInfo(heroID, 1, 0, 0, 1) == false)
+				{
+					insertSucceed = false;
+					return null;
+				}
                 m_heroList.Add(info.m_heroData.m_hero_id, info);
 			}
 			

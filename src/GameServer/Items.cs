@@ -74,17 +74,20 @@ namespace GameServer
 				return;
 			}
 			
-			ItemInfo info = GetData(itemID);
-			if (info == null)
+			lock(m_asyncObject)
 			{
-                info = new ItemInfo(ServerData.Instance.m_itemsData.GetData(itemID));
-                info.SetCount(count);
-                m_itemMap.Add(itemID, info);
-            }
-			else
-            {
-                info.IncreaseCount(count);
-            }
+				ItemInfo info = GetData(itemID);
+				if (info == null)
+				{
+					info = new ItemInfo(ServerData.Instance.m_itemsData.GetData(itemID));
+					info.SetCount(count);
+					m_itemMap.Add(itemID, info);
+				}
+				else
+				{
+					info.IncreaseCount(count);
+				}
+			}
 		}
 
 		// 아이템 추가
@@ -99,30 +102,30 @@ namespace GameServer
 		// 아이템 제거
 		public bool Delete(ushort itemID, uint count)
 		{
-			ItemInfo info = GetData(itemID);
-			if(info == null)
+			lock(m_asyncObject)
 			{
-				return false;
-			}
-			
-			if(info.item_count < count)
-			{
-				return false;
-			}
-			
-			if(info.item_count == count)
-			{
-				lock(m_asyncObject)
+				ItemInfo info = GetData(itemID);
+				if(info == null)
+				{
+					return false;
+				}
+				
+				if(info.item_count < count)
+				{
+					return false;
+				}
+				
+				if(info.item_count == count)
 				{
 					m_itemMap.Remove(itemID);
 				}
+				else
+				{
+					return info.DecreaseCount(count);
+				}
+				
+				return true;
 			}
-			else
-			{
-				info.DecreaseCount(count);
-			}
-			
-			return true;
 		}
 
 		// 패킷을 보낼때 쓰는 함수

@@ -88,6 +88,12 @@ namespace VallaDor
                 port = ipEndPoint.Port;
             m_serverIP = m_connectAddress != null ? new IPEndPoint(m_connectAddress, port) : new IPEndPoint(ipEndPoint.Address, port);
 
+            // close the socket of an earlier connection
+            if (m_socket != null)
+            {
+                m_socket.Close();
+            }
+
             // create socket
             m_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
@@ -122,6 +128,12 @@ namespace VallaDor
             m_auth = false;
 
             m_serverIP = ipEndPoint;
+
+            // close the socket of an earlier connection
+            if (m_socket != null)
+            {
+                m_socket.Close();
+            }
 
             // create socket
             m_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -192,6 +204,7 @@ namespace VallaDor
             }
             catch (Exception)
             {
+                m_socket.Close();
                 m_isTryConnect = false;
                 Deactivate();
             }

@@ -227,13 +227,13 @@ namespace VallaDor
 
         public void Write(Char value)
         {
-            ResizeIfNeed(2);
+            ResizeIfNeed(Encoding.UTF8.GetByteCount(new Char[] { value }));
             m_writer.Write(value);
         }
 
         public void Write(Char[] value)
         {
-            ResizeIfNeed(value.Length);
+            ResizeIfNeed(Encoding.UTF8.GetByteCount(value));
             m_writer.Write(value);
         }
 
