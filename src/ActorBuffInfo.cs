@@ -142,7 +142,7 @@ public class ActorBuffInfo
         }
         else if (m_buffData.m_id == (ushort)BuffsData.Type.Nocking)
         {
-            m_actor.transform.localScale = new Vector3(1f, 1f, 1f); 
+            m_actor.transform.localScale = Vector3.one; 
         }
         else if ( m_buffData.m_id == (ushort)BuffsData.Type.Monster_Slash_2)
         {

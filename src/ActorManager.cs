@@ -123,7 +123,7 @@ public class ActorManager : MonoBehaviour {
 	/// GetResourceName gives for an index derived from m_star. Returns null when the prefab has no
 	/// Actor; otherwise sets team and info and calls StageInit at the spawn point.
 	/// </summary>
-	public Actor SpwanHero(Vector3 pos, HeroInfo heroInfo, int team = 0)
+	public Actor SpwanHero(Vector3 pos, HeroInfo heroInfo, int team = TeamType.TeamOne)
 	{
 		string resourceName = string.Format("Hero/{0}", heroInfo.GetResourceName(0));
 		Object originalObject = Resources.Load(resourceName);
@@ -367,42 +367,42 @@ public class ActorManager : MonoBehaviour {
 		
 		// 1 라인 유닛 생성
 		Vector3 startingPos = new Vector3(-20, 2, -20);
-		CreateMinion(0, 10000, startingPos, new Vector3(2, 0, 0));
-		CreateMinion(0, 10000, startingPos, new Vector3(0, 0, 2));
-		CreateMinion(0, 10001, startingPos, new Vector3(0, 0, -2));
-		CreateMinion(0, 10001, startingPos, new Vector3(-2, 0, 0));
+		CreateMinion(TeamType.TeamOne, 10000, startingPos, new Vector3(2, 0, 0));
+		CreateMinion(TeamType.TeamOne, 10000, startingPos, new Vector3(0, 0, 2));
+		CreateMinion(TeamType.TeamOne, 10001, startingPos, new Vector3(0, 0, -2));
+		CreateMinion(TeamType.TeamOne, 10001, startingPos, new Vector3(-2, 0, 0));
 		
 		// 2 라인 유닛 생성
 		startingPos = new Vector3(20, 2, 20);
-		CreateMinion(1, 10010, startingPos, new Vector3(-2, 0, 0));
-		CreateMinion(1, 10010, startingPos, new Vector3(0, 0, -2));
-		CreateMinion(1, 10011, startingPos, new Vector3(0, 0, 2));
-		CreateMinion(1, 10011, startingPos, new Vector3(2, 0, 0));
+		CreateMinion(TeamType.TeamTwo, 10010, startingPos, new Vector3(-2, 0, 0));
+		CreateMinion(TeamType.TeamTwo, 10010, startingPos, new Vector3(0, 0, -2));
+		CreateMinion(TeamType.TeamTwo, 10011, startingPos, new Vector3(0, 0, 2));
+		CreateMinion(TeamType.TeamTwo, 10011, startingPos, new Vector3(2, 0, 0));
 
 		// Special Unit -------------------------------------------------------------
 		
 		if (waveNumber >= 5)
 		{
 			startingPos = new Vector3(-20, 2, -20);
-			CreateMinion(0, 10002, startingPos, new Vector3(-4, 0, -0));		
+			CreateMinion(TeamType.TeamOne, 10002, startingPos, new Vector3(-4, 0, -0));		
 			startingPos = new Vector3(20, 2, 20);
-			CreateMinion(1, 10012, startingPos, new Vector3(4, 0, 0));			
+			CreateMinion(TeamType.TeamTwo, 10012, startingPos, new Vector3(4, 0, 0));			
 		}
 
 		if (waveNumber >= 10)
 		{
 			startingPos = new Vector3(-20, 2, -20);
-			CreateMinion(0, 10002, startingPos, new Vector3(-0, 0, -4));
+			CreateMinion(TeamType.TeamOne, 10002, startingPos, new Vector3(-0, 0, -4));
 			startingPos = new Vector3(20, 2, 20);
-			CreateMinion(1, 10012, startingPos, new Vector3(0, 0, 4));
+			CreateMinion(TeamType.TeamTwo, 10012, startingPos, new Vector3(0, 0, 4));
 		}
 
 		if (waveNumber >= 20)
 		{
 			startingPos = new Vector3(-20, 2, -20);
-			CreateMinion(0, 10002, startingPos, new Vector3(-5, 0, -3));
+			CreateMinion(TeamType.TeamOne, 10002, startingPos, new Vector3(-5, 0, -3));
 			startingPos = new Vector3(20, 2, 20);
-			CreateMinion(1, 10012, startingPos, new Vector3(3, 0, 5));
+			CreateMinion(TeamType.TeamTwo, 10012, startingPos, new Vector3(3, 0, 5));
 		}
 	}
 
@@ -455,7 +455,7 @@ public class ActorManager : MonoBehaviour {
 
 		if (spwanActor == null) return;
 
-		spwanActor.m_team = 2;
+		spwanActor.m_team = TeamType.Neutral;
 		spwanActor.SetInfo(heroInfo);
 		spwanActor.StageInit(pos);
 	}

@@ -242,7 +242,7 @@ public class GameManager : MonoBehaviour
             heroInfo = NetworkManager.Instance.m_gameNetClient.m_selectedHeroInfo;
         }
         heroInfo.InitStage();
-        var actor = ActorManager.Instance.SpwanHero(new Vector3(-20, 2, -20), heroInfo, 0);
+        var actor = ActorManager.Instance.SpwanHero(new Vector3(-20, 2, -20), heroInfo, TeamType.TeamOne);
         ActorManager.Instance.SetControlActor(actor);
 
         if (m_testMode)

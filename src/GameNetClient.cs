@@ -479,7 +479,7 @@ public class GameNetClient : NetClient
         SendPacket sendPacket = SendPacket.Create();
 
         sendPacket.SetID(PacketID.USER_LOGIN);
-        sendPacket.Write(22);
+        sendPacket.Write((int)GameServerProtocolVersion.Version);
 
         sendPacket.Write(userIndex);
         sendPacket.Write(authCode);

@@ -99,6 +99,6 @@ public class TheaterTalkIllustBehaviour : MonoBehaviour {
 		}
 
 		m_illust[(int)position].transform.localPosition = pos;
-		TweenScale.Begin( m_illust[(int)position].gameObject, 0.1f, new Vector3( 1.0f, 1.0f, 1.0f ) );
+		TweenScale.Begin( m_illust[(int)position].gameObject, 0.1f, Vector3.one );
 	}
 }

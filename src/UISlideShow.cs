@@ -78,11 +78,11 @@ public class UISlideShow : MonoBehaviour
 		
 		if(m_direction == Direction.Up || m_direction == Direction.Down)
 		{
-			gameObject.transform.localPosition = m_destPos + new Vector3(0, 1, 0) * m_movePos;
+			gameObject.transform.localPosition = m_destPos + Vector3.up * m_movePos;
 		}
 		else
 		{
-			gameObject.transform.localPosition = m_destPos + new Vector3(1, 0, 0) * m_movePos;			
+			gameObject.transform.localPosition = m_destPos + Vector3.right * m_movePos;			
 		}
 		
 		mRect.Invalidate(true);

@@ -107,7 +107,7 @@ namespace GameServer
 		/// <returns>현재 열려있는 던전의 page. 던전이 하나도 없으면 0</returns>
 		public int GetCurrentDungeonPage()
 		{
-			UInt16 minID = 65535;
+			UInt16 minID = UInt16.MaxValue;
 			UInt16 maxID = 0;
 			lock (m_asyncObject) {
 				foreach (KeyValuePair<UInt16, DungeonInfo> item in m_dungeonMap) {

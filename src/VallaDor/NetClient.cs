@@ -349,7 +349,7 @@ namespace VallaDor
         #region ReceiveCallback    
         void ProcessPacket(ReceivePacket receivePacket)
         {
-            if (receivePacket.GetID() >= 60000)
+            if (receivePacket.GetID() >= (UInt16)SystemProtocol.None)
             {
                 switch ((SystemProtocol)receivePacket.GetID())
                 {
@@ -545,8 +545,8 @@ namespace VallaDor
         void SendAuth()
         {
             SendPacket packet = SendPacket.Create();
-            packet.SetID(60001);
-            packet.Write(103);
+            packet.SetID((UInt16)SystemProtocol.Auth);
+            packet.Write((Int32)SystemProtocolVersion.Version);
             packet.Write(System.DateTime.Now.Ticks);
             Send(packet, null);
         }
