@@ -416,7 +416,7 @@ public class ActorManager : MonoBehaviour {
 		
 		HeroInfo heroInfo = new HeroInfo();
 		// waveNumber never reaches this call; only which units spawn depends on the wave.
-		heroInfo.SetInfo(heroID, (int)1, 0, 0, 0); 
+		heroInfo.SetInfo(heroID, 1, 0, 0, 0); 
 		
 		string resourceName = string.Format("Minion/{0}", heroData.m_resource_name);
 		Object originalObject = Resources.Load (resourceName);
@@ -445,7 +445,7 @@ public class ActorManager : MonoBehaviour {
 		HeroData heroData = ServerData.Instance.m_herosData.GetData(heroID); 
 		
 		HeroInfo heroInfo = new HeroInfo();
-		heroInfo.SetInfo(heroID, (int)1, 0, 0, 0); 
+		heroInfo.SetInfo(heroID, 1, 0, 0, 0); 
 
 		string resourceName = string.Format("Monster/{0}", heroData.m_resource_name);
 		Object originalObject = Resources.Load(resourceName);
@@ -468,7 +468,7 @@ public class ActorManager : MonoBehaviour {
 		HeroData heroData = ServerData.Instance.m_herosData.GetData(heroID); 
 		
 		HeroInfo heroInfo = new HeroInfo();
-		heroInfo.SetInfo(heroID, (int)1, 0, 0, 0); 
+		heroInfo.SetInfo(heroID, 1, 0, 0, 0); 
 		
 		string resourceName = string.Format("Monster/{0}", heroData.m_resource_name);
 		Object originalObject = Resources.Load(resourceName);

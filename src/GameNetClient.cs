@@ -993,7 +993,7 @@ public class GameNetClient : NetClient
 
         if (m_isTryAsyncConnect)
         {
-            Debug.LogError(string.Format("Already try connecting. {0}", packet != null ? (object)packet.m_id : "none"));
+            Debug.LogError(string.Format("Already try connecting. {0}", packet != null ? packet.m_id : "none"));
             yield break;
         }
 

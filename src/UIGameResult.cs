@@ -185,7 +185,7 @@ public class UIGameResult : MonoBehaviour
         {
             ushort heroId = receivePacket.ReadUInt16( );
             GameServer.HeroChat heroChat = GameServer.ServerData.Instance.m_herosChat.GetHeroChat( heroId );
-            receivePacket.Read( ( VallaDor.IPacketSerialize )heroChat );
+            receivePacket.Read( heroChat );
 
             m_chatLabel.text = heroChat.m_chatString;
         }

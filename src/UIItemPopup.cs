@@ -40,7 +40,7 @@ public class UIItemPopup : MonoBehaviour {
         if (m_itemInfo != null) {
             m_countLabel.text = string.Format("[101010]보유 [3030FF]{0}[-] [101010]개", m_itemInfo.item_count);
 
-            if (NetworkManager.Instance.m_gameNetClient.m_items.IsExistItem((ushort)m_itemData.m_item_id, 1) == 0 &&
+            if (NetworkManager.Instance.m_gameNetClient.m_items.IsExistItem(m_itemData.m_item_id, 1) == 0 &&
                 heroInfo.IsEquip(equipSlot) == false) {
                 m_equipButton.isEnabled = true;
             }

@@ -40,7 +40,6 @@ public class UILobbyDungeonIcon : MonoBehaviour
     void OnEnable()
     {
         DungeonInfo dungeonInfo = NetworkManager.Instance.m_gameNetClient.m_dungeons.GetInfo(m_dungeonID);
-        DungeonData dungeonData = ServerData.Instance.m_dungeonsData.GetData(m_dungeonID);
 
         if (dungeonInfo == null)
         {

@@ -232,7 +232,7 @@ public class BattleTests : EngineTest
     public void TurretsAndMonstersReachTargetsByTheGapBetweenTheBodies()
     {
         // A turret (radius 1.5, range 6.5) shoots a hero (radius 0.5) 8.4 away.
-        Actor turret = Spawn(1, 30000, Vector3.zero);
+        Spawn(1, 30000, Vector3.zero);
         Actor hero = Spawn(0, 2, new Vector3(8.4f, 0, 0));
         Seconds(3);
         Assert.True(hero.m_hp.value < hero.m_max_hp);

@@ -12,7 +12,7 @@ public class CutsceneTests : HostTest
     [Fact]
     public void DungeonsOpeningTalkShowsItsLinesInTurnAndCloses()
     {
-        Actor hero = StartGame(2, "player1", 1002);
+        StartGame(2, "player1", 1002);
         Assert.StartsWith("[AAFFAA]미션[-] 완료를 하여", TalkLine());
         Assert.NotNull(GameHost.FindActive("Hero1(Clone)"));
 

@@ -148,7 +148,7 @@ public class GameTests : HostTest
     [Fact]
     public void PauseStopsTheClockAndItsExitEndsTheStage()
     {
-        Actor hero = StartGame();
+        StartGame();
         m_host.Call("UIGame", "OnClickPauseButton");
         float elapsed = GameManager.Instance.m_elapsedTime.value;
         m_host.Wait(3);

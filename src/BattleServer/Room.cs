@@ -53,7 +53,7 @@ namespace BattleServer
 		public RoomSlot GetRoomSlot( byte slot )
 		{
 			// The List indexer throws for any slot number past 1.
-			return m_slots[(int)slot];
+			return m_slots[slot];
 		}
 
 		public void SetLoadingPercent( int userIndex, byte percent )

@@ -37,7 +37,7 @@ public class Missions : IPacketSerialize
 	public void Init()
 	{
 		foreach (KeyValuePair<ushort, MissionInfo> kv in m_missionMap) {
-			(kv.Value as MissionInfo).Init();
+			kv.Value.Init();
 		}
 	}
 
@@ -70,7 +70,7 @@ public class Missions : IPacketSerialize
 	                                int conditionValue = 0)
 	{
 		foreach (KeyValuePair<ushort, MissionInfo> kv in m_missionMap) {
-			MissionInfo m = kv.Value as MissionInfo;
+			MissionInfo m = kv.Value;
 			if (m.m_missionData.m_condition_type != condition) {
 				// condition은 다르다
 				continue;
@@ -91,7 +91,7 @@ public class Missions : IPacketSerialize
 		List<MissionInfo> missionList =
 				new List<MissionInfo>();
 		foreach (KeyValuePair<ushort, MissionInfo> kv in m_missionMap) {
-			MissionInfo m = kv.Value as MissionInfo;
+			MissionInfo m = kv.Value;
 			if (m.IsEnded())
 				continue;
 			if (m.m_missionData.m_prev_mission_id > 0 &&
@@ -111,10 +111,8 @@ public class Missions : IPacketSerialize
 
 	public bool ExistComplete()
 	{
-		List<MissionInfo> missionList =
-				new List<MissionInfo>();
 		foreach (KeyValuePair<ushort, MissionInfo> kv in m_missionMap) {
-			MissionInfo m = kv.Value as MissionInfo;
+			MissionInfo m = kv.Value;
 			if (m.IsEnded() == false &&
 					m.IsComplete()) {
 				return true;
@@ -126,7 +124,7 @@ public class Missions : IPacketSerialize
 
 	public void WriteToPacket(SendPacket packet)
 	{
-		packet.Write((int)m_missionMap.Count);
+		packet.Write(m_missionMap.Count);
 		foreach (KeyValuePair<ushort, MissionInfo> kv in m_missionMap) {
 			packet.Write(kv.Value);
 		}

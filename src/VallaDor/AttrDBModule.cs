@@ -120,9 +120,7 @@ namespace VallaDor
 
 			public object GetValue(object obj)
 			{
-				object fieldValue = null;
-
-				return fieldValue;
+				return null;
 			}
 			
 			public void SetValue(object obj, object value)

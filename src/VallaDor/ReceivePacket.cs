@@ -115,7 +115,6 @@ namespace VallaDor
 
         public void ReadHeader()
         {
-            var curPos = m_memoryStream.Position;
             m_memoryStream.Position = 0;
                        
             m_size = m_reader.ReadUInt16();
@@ -194,7 +193,7 @@ namespace VallaDor
                 return string.Empty;
             }
           
-            return Encoding.UTF8.GetString(m_reader.ReadBytes((int)len));
+            return Encoding.UTF8.GetString(m_reader.ReadBytes(len));
         }
 
         public UInt16 ReadUInt16()
@@ -297,7 +296,7 @@ namespace VallaDor
         public void Read(ref string value)
         {
             UInt16 len = m_reader.ReadUInt16();
-            value = Encoding.UTF8.GetString(m_reader.ReadBytes((int)len));
+            value = Encoding.UTF8.GetString(m_reader.ReadBytes(len));
         }
 
         public void Read(ref UInt16 value)

@@ -441,7 +441,7 @@ namespace UnityEngine
             s_coroutines.Remove(coroutine);
 
             // Whoever waited on this coroutine goes on at once, as in the engine.
-            foreach (Coroutine waiting in s_coroutines.Where(c => c.m_waitFor == (object)coroutine && Time.frameCount > c.m_waitFrame).ToList())
+            foreach (Coroutine waiting in s_coroutines.Where(c => c.m_waitFor == coroutine && Time.frameCount > c.m_waitFrame).ToList())
                 if (!waiting.m_done) Step(waiting);
         }
 
@@ -461,7 +461,7 @@ namespace UnityEngine
             s_coroutines.Remove(coroutine);
 
             // Whoever waited on this coroutine goes on at once, as in the engine.
-            foreach (Coroutine waiting in s_coroutines.Where(c => c.m_waitFor == (object)coroutine && Time.frameCount > c.m_waitFrame).ToList())
+            foreach (Coroutine waiting in s_coroutines.Where(c => c.m_waitFor == coroutine && Time.frameCount > c.m_waitFrame).ToList())
                 if (!waiting.m_done) Step(waiting);
         }
 
