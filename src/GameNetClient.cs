@@ -1034,7 +1034,7 @@ public class GameNetClient : NetClient
         {
             if (packet != null)
             {
-                var request = RequestAsync2(requestInfo, packet);
+                var request = SendAndWaitForResponse(requestInfo, packet);
                 while (request.MoveNext())
                 {
                     yield return request.Current;
@@ -1087,7 +1087,7 @@ public class GameNetClient : NetClient
         }
     }
 
-    IEnumerator RequestAsync2(RequestInfo requestInfo, SendPacket packet)
+    IEnumerator SendAndWaitForResponse(RequestInfo requestInfo, SendPacket packet)
     {
         if (Send(packet, requestInfo.m_responseFunction) == false)
         {

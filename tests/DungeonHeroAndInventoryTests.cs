@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class LobbyJobTests : HostTest
+public class DungeonHeroAndInventoryTests : HostTest
 {
     Account Account(string device = "player1") { return m_host.m_accounts.m_byDevice[device]; }
 
